@@ -25,14 +25,14 @@ namespace CymeVel.BusinessLogic.Models
         {
         }
 
-        public ConversationNavigationParams(List<Guid> toUsers, Guid? conversationId, string newConversationName = null, Guid? messageId = null)
+        public ConversationNavigationParams(List<Guid> toUsers, Guid? conversationId = null, string userName = null, Guid? lastMessageId = null)
         {
             // The list is stored as passed, not copied, so later changes by the caller show
             // through here.
             this.ToUsers = toUsers;
             this.ConversationId = conversationId;
-            this.NewConversationName = newConversationName;
-            this.MessageId = messageId;
+            this.NewConversationName = userName;
+            this.MessageId = lastMessageId;
         }
     }
 }

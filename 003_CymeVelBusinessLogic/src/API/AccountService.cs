@@ -8,7 +8,7 @@ using CymeVel.BusinessLogic.Models.API;
 using CymeVel.Common;
 using CymeVel.NetworkingService.Exceptions;
 using CymeVel.NetworkingService.Interfaces;
-using CymeVel.NetworkingService.NetworkClient;
+using static CymeVel.NetworkingService.NetworkClient;
 
 namespace CymeVel.BusinessLogic.API
 {

@@ -107,11 +107,11 @@ namespace CymeVel.BusinessLogic.API
         /// <summary>
         /// profileId is not sent; the server resolves the profile from the session.
         /// </summary>
-        public ProfileValidationInfo UpdateAdditionalInfo(int profileId, AdditionalInfo additionalInfo)
+        public ProfileValidationInfo UpdateAdditionalInfo(int profileId, Models.API.Profile.Input.AdditionalInfo additionalInfo)
         {
             try
             {
-                return networkClient.Post<AdditionalInfo, ProfileValidationInfo>($"{BaseUrl}/mobile/profile/additionalInfo/update", additionalInfo);
+                return networkClient.Post<Models.API.Profile.Input.AdditionalInfo, ProfileValidationInfo>($"{BaseUrl}/mobile/profile/additionalInfo/update", additionalInfo);
             }
             catch (NetworkingService.Exceptions.NetworkClientException ex)
             {
@@ -132,7 +132,7 @@ namespace CymeVel.BusinessLogic.API
         /// <summary>
         /// profileId is unused; the jobs list is posted as the whole body.
         /// </summary>
-        public void UpdateJobs(int profileId, IList<Job> jobs)
+        public void UpdateJobs(int profileId, IList<Models.API.Profile.Input.Job> jobs)
         {
             networkClient.Post($"{BaseUrl}/mobile/profile/jobs/update", jobs);
         }

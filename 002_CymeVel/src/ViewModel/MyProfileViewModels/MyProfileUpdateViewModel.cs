@@ -16,6 +16,7 @@ using CymeVel.Common.Validators.Base;
 using CymeVel.Services.Interfaces;
 using Xamarin.Forms;
 using Input = CymeVel.BusinessLogic.Models.API.Profile.Input;
+using ValidationInfo = CymeVel.Common.Validators.Base.ValidationInfo;
 
 namespace CymeVel.ViewModel.MyProfileViewModels
 {
@@ -661,7 +662,7 @@ namespace CymeVel.ViewModel.MyProfileViewModels
                             .First(x => x.Name == interest).Id);
 
 
-                    var updatePrivacyInfo = new Input.PrivacyInfo
+                    var updatePrivacyInfo = new PrivacyInfo
                     {
                         AllowMailsFromCymeVel = AllowCymeVelMails.Value,
                         AllowMailsFromObdarel = AllowObdarelMails.Value,

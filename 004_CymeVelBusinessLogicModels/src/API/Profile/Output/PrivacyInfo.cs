@@ -38,6 +38,12 @@ namespace CymeVel.BusinessLogic.Models.API.Profile.Output
         /// </summary>
         [JsonProperty(PropertyName = "currentPassword")]
         public string CurrentPassword { get; set; }
+
+        /// <summary>
+        /// The new user password; null leaves the password unchanged
+        /// </summary>
+        [JsonProperty(PropertyName = "newPassword")]
+        public string NewPassword { get; set; }
         #endregion
 
         /// <summary>

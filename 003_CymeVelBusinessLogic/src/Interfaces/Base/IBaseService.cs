@@ -1,0 +1,9 @@
+namespace CymeVel.BusinessLogic.Interfaces.Base
+{
+    /// <summary>
+    /// Common contract of every business service.
+    /// </summary>
+    public interface IBaseService
+    {
+    }
+}

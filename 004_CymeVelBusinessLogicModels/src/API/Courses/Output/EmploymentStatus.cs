@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using CymeVel.BusinessLogic.Models.Base;
+using CymeVel.Common;
+
+namespace CymeVel.BusinessLogic.Models.API.Courses.Output
+{
+    /// <summary>
+    /// An employment status the suggested-course search can filter on. The name is also the value sent back in the search.
+    /// </summary>
+    [ExcludeFromCoverage]
+    public class EmploymentStatus : BaseModel
+    {
+        [JsonProperty(PropertyName = "name")]
+        public string Name { get; set; }
+    }
+}
