@@ -1,4 +1,3 @@
-using CymeVel.Common.Enums;
 using CymeVel.Views.Main;
 
 namespace CymeVel.Helpers

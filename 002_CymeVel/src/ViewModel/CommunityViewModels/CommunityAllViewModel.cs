@@ -5,7 +5,7 @@ using CymeVel.BusinessLogic.Models.API.Community.Input;
 using CymeVel.Common;
 using CymeVel.Services.Interfaces;
 using CymeVel.Helpers;
-using CymeVel.Views.Community.ProfileCard;
+using static CymeVel.Views.Community.ProfileCard;
 using Xamarin.Forms;
 using Xamarin.Forms.Extended;
 using System.Linq;
@@ -98,9 +98,9 @@ namespace CymeVel.ViewModel.CommunityViewModels
                     () =>
                     {
                         // Converts the filter's numeric search type to SearchType by its enum
-                        // name. If SearchTypeNumber has no name for the value, TryParse fails and
+                        // name. If FilterType has no name for the value, TryParse fails and
                         // searchTypeEnum stays at SearchType's default.
-                        Enum.TryParse(Enum.GetName(typeof(SearchTypeNumber), ViewModelLocator.Filters.SearchType),
+                        Enum.TryParse(Enum.GetName(typeof(FilterType), ViewModelLocator.Filters.SearchType),
                             out SearchType searchTypeEnum);
                         ExecuteAPICall(
                             () =>

@@ -4,7 +4,7 @@ using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.BusinessLogic.Models.API.Community.Output;
 using CymeVel.Common;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Community.ProfileCard;
+using static CymeVel.Views.Community.ProfileCard;
 
 namespace CymeVel.ViewModel.CommunityViewModels
 {

@@ -4,7 +4,7 @@ using Acr.UserDialogs;
 using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.Common;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Elements.FiltersRadioGroupView;
+using static CymeVel.Views.Elements.FiltersRadioGroupView;
 
 namespace CymeVel.ViewModel.CommunityViewModels
 {

@@ -6,13 +6,10 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using CymeVel.BusinessLogic;
 using CymeVel.BusinessLogic.Interfaces.API;
-using CymeVel.BusinessLogic.Models.Api.Medical.Output;
-using CymeVel.BusinessLogic.Models.Api.Contracts.Output;
 using CymeVel.Common;
-using CymeVel.ExceptionHandling;
 using CymeVel.Helpers;
 using CymeVel.Services.Interfaces;
-using CymeVel.ViewModel.Base;
+using CymeVel.ViewModel;
 using CymeVel.Common.Validators;
 using Acr.UserDialogs;
 using CymeVel.BusinessLogic.Models.API.Community.Output;
@@ -43,6 +40,8 @@ namespace CymeVel.ViewModel.CommunityViewModels
 
 
         private readonly string resPath = "resource://CymeVel.Resources.";
+        private readonly ICommunityService ph;
+        private readonly IChatService pg;
         public bool IsVisible { get; set; }
 
         public CommunityMainViewModel(INavigationService navigationService, ICommunityService communityService, IUserDialogs userDialogsService, ITranslationService translationService, IChatService chatService)

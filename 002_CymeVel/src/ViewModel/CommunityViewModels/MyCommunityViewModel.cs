@@ -9,7 +9,7 @@ using CymeVel.BusinessLogic.Models.API.Community.Output;
 using CymeVel.Common;
 using CymeVel.Helpers;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Community.ProfileCard;
+using static CymeVel.Views.Community.ProfileCard;
 using CymeVel.ViewModel.CommunityViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Extended;
@@ -112,7 +112,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
             {
                 // The numeric filter from ViewModelLocator.Filters is mapped to SearchType by enum
                 // name; if no name matches, TryParse leaves searchTypeEnum at its default value.
-                Enum.TryParse(Enum.GetName(typeof(SearchTypeNumber), ViewModelLocator.Filters.SearchType), out SearchType searchTypeEnum);
+                Enum.TryParse(Enum.GetName(typeof(FilterType), ViewModelLocator.Filters.SearchType), out SearchType searchTypeEnum);
                 ExecuteAPICall(() =>
                 {                   
                     // The empty query asks for all connected members, matching the empty query

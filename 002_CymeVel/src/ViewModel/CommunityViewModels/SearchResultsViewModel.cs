@@ -9,7 +9,7 @@ using CymeVel.BusinessLogic.Models.API.Community.Output;
 using CymeVel.Common;
 using CymeVel.Helpers;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Community.ProfileCard;
+using static CymeVel.Views.Community.ProfileCard;
 using CymeVel.ViewModel.CommunityViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Extended;
@@ -110,7 +110,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
             List<ProfileItem> items = new List<ProfileItem>();
             await Task.Run(() =>
             {
-                Enum.TryParse(Enum.GetName(typeof(SearchTypeNumber), ViewModelLocator.Filters.SearchType), out SearchType searchTypeEnum);
+                Enum.TryParse(Enum.GetName(typeof(FilterType), ViewModelLocator.Filters.SearchType), out SearchType searchTypeEnum);
                 List<UserOld> users = new List<UserOld>();
                 // Only the query runs inside ExecuteAPICall; if it fails, users stays the empty
                 // list, which triggers the no-results alert.

@@ -6,7 +6,7 @@ using Acr.UserDialogs;
 using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.Common;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Elements.RadioGroupView;
+using static CymeVel.Views.Elements.RadioGroupView;
 using Xamarin.Forms;
 
 namespace CymeVel.ViewModel.CourseDetailsViewModels

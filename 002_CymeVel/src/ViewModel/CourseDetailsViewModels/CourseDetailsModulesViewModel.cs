@@ -7,7 +7,7 @@ using CymeVel.Common;
 using CymeVel.Common.Validators;
 using CymeVel.Helpers;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Elements.CourseDetailedCardView;
+using static CymeVel.Views.Elements.CourseDetailedCardView;
 using Xamarin.Forms;
 
 namespace CymeVel.ViewModel.CourseDetailsViewModels

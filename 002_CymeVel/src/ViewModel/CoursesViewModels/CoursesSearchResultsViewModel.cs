@@ -6,7 +6,7 @@ using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.Common;
 using CymeVel.Helpers;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Elements.CoursesVerticalView;
+using static CymeVel.Views.Elements.CoursesVerticalView;
 
 namespace CymeVel.ViewModel.CoursesViewModels
 {

@@ -1,5 +1,5 @@
 using System;
-using CymeVel.ViewModels;
+using CymeVel.ViewModel;
 using CymeVel.Services.Interfaces;
 using CymeVel.BusinessLogic.Interfaces.API;
 using System.Threading.Tasks;
@@ -9,6 +9,7 @@ using CymeVel.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Acr.UserDialogs;
+using Profile = CymeVel.BusinessLogic.Models.API.Profile.Output.Profile;
 
 namespace CymeVel.ViewModel.MenuViewModels
 {

@@ -1,12 +1,12 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Extended;
 using CymeVel.Services.Interfaces;
-using CymeVel.ViewModels;
+using CymeVel.ViewModel;
 using CymeVel.BusinessLogic.Models.API.Courses.Output;
-using CymeVel.Views.Elements.CoursesVerticalView;
+using static CymeVel.Views.Elements.CoursesVerticalView;
 using CymeVel.Helpers;
 using CymeVel.BusinessLogic.Interfaces.API;
-using CymeVel.BusinessLogic.Models.API.Common;
+using CymeVel.BusinessLogic.Models.Common;
 using CymeVel.BusinessLogic.Models.API.Profile.Output;
 using CymeVel.Common;
 using Acr.UserDialogs;

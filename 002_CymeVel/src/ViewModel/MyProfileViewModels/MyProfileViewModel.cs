@@ -5,7 +5,7 @@ using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.BusinessLogic.Models.API.Profile.Output;
 using CymeVel.Common;
 using CymeVel.Services.Interfaces;
-using CymeVel.ViewModels;
+using CymeVel.ViewModel;
 using Xamarin.Forms;
 
 namespace CymeVel.ViewModel.MyProfileViewModels

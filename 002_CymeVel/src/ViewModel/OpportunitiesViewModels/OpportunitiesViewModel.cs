@@ -7,7 +7,7 @@ using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.BusinessLogic.Models.API.Opportunities.Output;
 using CymeVel.Common;
 using CymeVel.Converters;
-using CymeVel.Models;
+using CymeVel.BusinessLogic.Models;
 using CymeVel.Services.Interfaces;
 using Xamarin.Forms;
 

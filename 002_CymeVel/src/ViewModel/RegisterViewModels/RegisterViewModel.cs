@@ -12,9 +12,11 @@ using CymeVel.Common;
 using CymeVel.Helpers;
 using CymeVel.Services.Interfaces;
 using CymeVel.ViewModel.LoginViewModels;
-using CymeVel.Views.Register.RegisterStepTwoPage;
+using static CymeVel.Views.Register.RegisterStepTwoPage;
 using Xamarin.Forms;
 using InfoFromValidation = CymeVel.Views.Register.RegisterStepTwoPage.InfoFromValidation;
+using BasicInfo = CymeVel.BusinessLogic.Models.API.Profile.Input.BasicInfo;
+using AdditionalInfo = CymeVel.BusinessLogic.Models.API.Profile.Input.AdditionalInfo;
 
 namespace CymeVel.ViewModel.RegisterViewModels
 {

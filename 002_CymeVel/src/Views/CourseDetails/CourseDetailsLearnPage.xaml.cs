@@ -7,7 +7,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using CymeVel.Views.Base;
 using CymeVel.Views.Elements;
-using CymeVel.Views.Elements.UpperCarouselView;
+using static CymeVel.Views.Elements.UpperCarouselView;
 
 namespace CymeVel.Views.CourseDetails
 {

@@ -36,7 +36,7 @@ namespace CymeVel.Views.Elements
             intervalTimer = new SystemTimer(TimeSpan.FromSeconds(1), UpdateTime);
         }
 
-        [TypeConverter(typeof(UriTypeConverter))]
+        [TypeConverter(typeof(Xamarin.Forms.UriTypeConverter))]
         public Uri Source
         {
             get => (Uri)GetValue(SourceProperty);

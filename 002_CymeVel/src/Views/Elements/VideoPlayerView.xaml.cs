@@ -139,7 +139,7 @@ namespace CymeVel.Views.Elements
         public static readonly BindableProperty SourceProperty =
            BindableProperty.Create("Source", typeof(Uri), typeof(VideoPlayerView), null, BindingMode.TwoWay, null, SourceChanged);
 
-        [TypeConverter(typeof(UriTypeConverter))]
+        [TypeConverter(typeof(Xamarin.Forms.UriTypeConverter))]
         public Uri Source
         {
             get => (Uri)GetValue(SourceProperty);

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 namespace CymeVel.Views.Login
 {
     [ExcludeFromCoverage]
-    [XamlFilePath("Views\\Login\\LoginPage.xaml")]
     public partial class LoginPage : CustomPage
     {
         public LoginPage()

@@ -1,7 +1,7 @@
 using CymeVel.Common;
 using CymeVel.ViewModel;
 using CymeVel.Views.Base;
-using CymeVel.Views.Elements.UpperCarouselView;
+using static CymeVel.Views.Elements.UpperCarouselView;
 
 namespace CymeVel.Views.WhoWeAre
 {

@@ -7,7 +7,7 @@ using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.Common;
 using CymeVel.Helpers;
 using CymeVel.Services.Interfaces;
-using CymeVel.Views.Community.ProfileCard;
+using static CymeVel.Views.Community.ProfileCard;
 using Xamarin.Forms;
 
 namespace CymeVel.ViewModel.CommunityViewModels.TabPages

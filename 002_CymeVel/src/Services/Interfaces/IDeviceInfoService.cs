@@ -1,0 +1,7 @@
+namespace CymeVel.Services.Interfaces
+{
+    public interface IDeviceInfoService
+    {
+        string GetInformation();
+    }
+}

@@ -1,0 +1,151 @@
+// Stand-in for the phone that runs the app (the part an Android head plays): it initialises
+// Xamarin.Forms on its platform stand-in, registers the phone's device services and dialogs,
+// creates the App and starts it, then takes the user's commands and shows the screen as text.
+using System;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Acr.UserDialogs;
+using CymeVel.Services.Interfaces;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace CymeVel.Host
+{
+    public class Phone
+    {
+        public const string Commands = "show | tap N | type N text | pick N index | back | ok | cancel | choose N | quit";
+
+        private readonly MainThread mainThread;
+        private readonly Screen screen = new Screen();
+        private readonly UserDialogs dialogs = new UserDialogs();
+        private readonly StringBuilder log = new StringBuilder();
+
+        public Phone(string photoPath = null)
+        {
+            mainThread = new MainThread(ex => Log($"!! {ex.GetType().Name}: {ex.Message}"));
+            var platform = new PlatformServices(mainThread) { UriOpened = uri => Log($"(opened {uri})") };
+            Device.PlatformServices = platform;
+            Device.Info = new DeviceInfo();
+            DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            DependencyService.Register<IDeserializer, PropertiesStore>();
+            DependencyService.RegisterSingleton<IStatusBarService>(new StatusBarService(Log));
+            DependencyService.RegisterSingleton<IOrientationService>(new OrientationService(Log));
+            DependencyService.RegisterSingleton<IBrowserService>(new BrowserService());
+            UserDialogs.Instance = dialogs;
+            ((Plugin.Media.MediaImplementation)Plugin.Media.CrossMedia.Current).NextPickPath = photoPath;
+        }
+
+        public App App { get; private set; }
+
+        /// <summary>Creates and starts the app as the phone does at launch, and shows its first screen.</summary>
+        public string Start()
+        {
+            mainThread.Invoke(() =>
+            {
+                App = new App();
+                App.ScreenWidth = 360;
+                App.ScreenHeight = 640;
+                App.SendStart();
+            });
+            return Show();
+        }
+
+        /// <summary>Runs one command of the user and returns what the screen shows after it.</summary>
+        public string Execute(string command)
+        {
+            var parts = (command ?? string.Empty).Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            var verb = parts.FirstOrDefault()?.ToLowerInvariant();
+            int.TryParse(parts.ElementAtOrDefault(1), out var number);
+            bool done = true;
+            switch (verb)
+            {
+                case "show":
+                    break;
+                case "tap":
+                    done = mainThread.Invoke(() => screen.Act(number, null));
+                    break;
+                case "type":
+                case "pick":
+                    done = parts.Length == 3 && mainThread.Invoke(() => screen.Act(number, parts[2]));
+                    break;
+                case "back":
+                    mainThread.Invoke(() => App.MainPage.SendBackButtonPressed());
+                    break;
+                case "ok":
+                case "cancel":
+                    done = mainThread.Invoke(() => dialogs.Answer(verb == "ok"));
+                    break;
+                case "choose":
+                    done = mainThread.Invoke(() => number == 1 ? dialogs.Answer(true) : number == 2 && dialogs.Answer(false));
+                    break;
+                default:
+                    return $"commands: {Commands}{Environment.NewLine}";
+            }
+            var shown = Show();
+            return done ? shown : $"(nothing to {verb} there){Environment.NewLine}{shown}";
+        }
+
+        /// <summary>
+        /// Waits until the app is quiet (nothing queued on the main thread, no loading dialog up),
+        /// then prints the page on top, the open dialog and what happened since the last screen.
+        /// </summary>
+        public string Show()
+        {
+            var quiet = 0;
+            var deadline = DateTime.UtcNow.AddSeconds(15);
+            while (quiet < 4 && DateTime.UtcNow < deadline)
+            {
+                Thread.Sleep(50);
+                quiet = mainThread.IsIdle && !dialogs.IsLoading ? quiet + 1 : 0;
+            }
+            var text = new StringBuilder();
+            lock (log)
+            {
+                text.Append(log);
+                log.Clear();
+            }
+            try
+            {
+                text.Append(mainThread.Invoke(() => screen.Render(Screen.CurrentPage(App?.MainPage))));
+            }
+            catch (Exception ex)
+            {
+                text.AppendLine($"!! {ex.GetType().Name}: {ex.Message}");
+            }
+            if (dialogs.IsLoading)
+            {
+                text.AppendLine($"-- loading: {dialogs.LoadingTitle}");
+            }
+            var dialog = dialogs.OpenDialogs.FirstOrDefault();
+            if (dialog != null)
+            {
+                text.AppendLine($"-- dialog: {dialog.Title}{Environment.NewLine}   {dialog.Message}");
+                text.AppendLine(dialog.CancelText == null ? $"   ok ({dialog.OkText})" : $"   ok ({dialog.OkText}) | cancel ({dialog.CancelText})");
+            }
+            if (dialogs.LastToast != null)
+            {
+                text.AppendLine($"-- toast: {dialogs.LastToast}");
+                dialogs.ClearToast();
+            }
+            return text.ToString();
+        }
+
+        private void Log(string line)
+        {
+            lock (log)
+            {
+                log.AppendLine(line);
+            }
+        }
+
+        private class DeviceInfo : Xamarin.Forms.Internals.DeviceInfo
+        {
+            public override Size PixelScreenSize => new Size(1080, 1920);
+
+            public override Size ScaledScreenSize => new Size(360, 640);
+
+            public override double ScalingFactor => 3;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using CymeVel.BusinessLogic.API;
+using CymeVel.BusinessLogic.API.Base;
+using CymeVel.NetworkingService;
+using Microsoft.AspNetCore.Builder;
+using Xunit;
+
+namespace CymeVel.Tests.Api
+{
+    /// <summary>
+    /// Starts stubs/Api in-process on a free loopback port, freshly seeded, and points the app's
+    /// services at it. Test classes that talk to it join the "Api" collection (they run one after
+    /// another, since BaseAPIService.Url is shared) and take this as their class fixture.
+    /// </summary>
+    public sealed class ApiFixture : IDisposable
+    {
+        public const string Collection = "Api";
+
+        private readonly WebApplication app;
+
+        public ApiFixture()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Url = $"http://127.0.0.1:{port}";
+            app = CymeVel.Api.Program.Build(new[] { "--urls", Url });
+            app.StartAsync().GetAwaiter().GetResult();
+            BaseAPIService.Url = Url;
+        }
+
+        public string Url { get; }
+
+        public const string Password = "cymevel123";
+
+        /// <summary>
+        /// A network client signed in as the seeded member with this email.
+        /// </summary>
+        public NetworkClient SignIn(string mail, ChatHubService hub = null)
+        {
+            var client = new NetworkClient();
+            new AccountService(client, hub ?? new ChatHubService()).Login(mail, Password);
+            return client;
+        }
+
+        public void Dispose()
+        {
+            app.StopAsync().Wait();
+        }
+    }
+
+    [CollectionDefinition(ApiFixture.Collection, DisableParallelization = true)]
+    public class ApiCollection
+    {
+    }
+}
