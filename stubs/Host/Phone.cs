@@ -38,6 +38,8 @@ namespace CymeVel.Host
 
         public App App { get; private set; }
 
+        public UserDialogs Dialogs => dialogs;
+
         /// <summary>Creates and starts the app as the phone does at launch, and shows its first screen.</summary>
         public string Start()
         {
@@ -92,13 +94,7 @@ namespace CymeVel.Host
         /// </summary>
         public string Show()
         {
-            var quiet = 0;
-            var deadline = DateTime.UtcNow.AddSeconds(15);
-            while (quiet < 4 && DateTime.UtcNow < deadline)
-            {
-                Thread.Sleep(50);
-                quiet = mainThread.IsIdle && !dialogs.IsLoading ? quiet + 1 : 0;
-            }
+            WaitQuiet();
             var text = new StringBuilder();
             lock (log)
             {
@@ -129,6 +125,26 @@ namespace CymeVel.Host
                 dialogs.ClearToast();
             }
             return text.ToString();
+        }
+
+        /// <summary>Runs the function on the main thread, as the user's touch would, and waits for the app to be quiet.</summary>
+        public T Run<T>(Func<T> func)
+        {
+            var result = mainThread.Invoke(func);
+            WaitQuiet();
+            return result;
+        }
+
+        /// <summary>Waits until nothing is queued on the main thread and no loading dialog is up.</summary>
+        public void WaitQuiet()
+        {
+            var quiet = 0;
+            var deadline = DateTime.UtcNow.AddSeconds(15);
+            while (quiet < 4 && DateTime.UtcNow < deadline)
+            {
+                Thread.Sleep(50);
+                quiet = mainThread.IsIdle && !dialogs.IsLoading ? quiet + 1 : 0;
+            }
         }
 
         private void Log(string line)

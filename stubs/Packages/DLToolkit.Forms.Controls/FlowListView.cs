@@ -1,12 +1,11 @@
 // Stands in for the DLToolkit.Forms.Controls.FlowListView package (not served here): a ListView
 // that lays FlowItemsSource out in rows of FlowColumnCount items, each item drawn from
-// FlowItemTemplate; tapping an item runs FlowItemTappedCommand with it.
+// FlowItemTemplate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
-using System.Windows.Input;
 using Xamarin.Forms;
 
 namespace DLToolkit.Forms.Controls
@@ -24,13 +23,6 @@ namespace DLToolkit.Forms.Controls
         public static readonly BindableProperty FlowItemTemplateProperty = BindableProperty.Create(
             nameof(FlowItemTemplate), typeof(DataTemplate), typeof(FlowListView), null,
             propertyChanged: (bindable, oldValue, newValue) => ((FlowListView)bindable).UpdateRows());
-
-        public static readonly BindableProperty FlowItemTappedCommandProperty = BindableProperty.Create(
-            nameof(FlowItemTappedCommand), typeof(ICommand), typeof(FlowListView));
-
-        public static readonly BindableProperty FlowGroupDisplayBindingProperty = BindableProperty.Create(
-            nameof(FlowGroupDisplayBinding), typeof(BindingBase), typeof(FlowListView), null,
-            propertyChanged: (bindable, oldValue, newValue) => ((FlowListView)bindable).UpdateGroupHeader());
 
         public FlowListView()
         {
@@ -53,21 +45,6 @@ namespace DLToolkit.Forms.Controls
         {
             get => (DataTemplate)GetValue(FlowItemTemplateProperty);
             set => SetValue(FlowItemTemplateProperty, value);
-        }
-
-        public ICommand FlowItemTappedCommand
-        {
-            get => (ICommand)GetValue(FlowItemTappedCommandProperty);
-            set => SetValue(FlowItemTappedCommandProperty, value);
-        }
-
-        /// <summary>
-        /// With IsGroupingEnabled, what each group's header shows, bound to the group itself.
-        /// </summary>
-        public BindingBase FlowGroupDisplayBinding
-        {
-            get => (BindingBase)GetValue(FlowGroupDisplayBindingProperty);
-            set => SetValue(FlowGroupDisplayBindingProperty, value);
         }
 
         /// <summary>
@@ -113,22 +90,6 @@ namespace DLToolkit.Forms.Controls
                 .ToList();
         }
 
-        private void UpdateGroupHeader()
-        {
-            GroupHeaderTemplate = FlowGroupDisplayBinding == null ? null : new DataTemplate(() =>
-            {
-                var label = new Label();
-                label.SetBinding(Label.TextProperty, FlowGroupDisplayBinding);
-                var cell = new ViewCell { View = label };
-                cell.BindingContextChanged += (sender, e) => label.BindingContext = (cell.BindingContext as FlowGroup)?.Group;
-                return cell;
-            });
-        }
-
-        private void OnItemTapped(object item)
-        {
-            if (FlowItemTappedCommand?.CanExecute(item) == true) FlowItemTappedCommand.Execute(item);
-        }
 
         /// <summary>
         /// One group's rows, with the group they come from.
@@ -174,9 +135,6 @@ namespace DLToolkit.Forms.Controls
                     var content = owner.FlowItemTemplate.CreateContent();
                     var view = content is ViewCell cell ? cell.View : (View)content;
                     view.BindingContext = item;
-                    var tap = new TapGestureRecognizer();
-                    tap.Tapped += (sender, e) => owner.OnItemTapped(item);
-                    view.GestureRecognizers.Add(tap);
                     grid.Children.Add(view, column, 0);
                 }
             }
