@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build stubs/Api/CymeVel.Api.csproj -v q -nologo > /dev/null
 dotnet build stubs/Host/CymeVel.Host.csproj -v q -nologo > /dev/null
-dotnet run --no-build --project stubs/Api -- --urls http://127.0.0.1:5080 > "${TMPDIR:-/tmp}/cymevel-api.log" 2>&1 &
+dotnet stubs/Api/bin/Debug/net10.0/CymeVel.Api.dll --urls http://127.0.0.1:5080 > "${TMPDIR:-/tmp}/cymevel-api.log" 2>&1 &
 api=$!
 trap 'kill $api 2>/dev/null' EXIT
 for _ in $(seq 50); do (echo > /dev/tcp/127.0.0.1/5080) 2>/dev/null && break; sleep 0.2; done
