@@ -84,7 +84,8 @@ namespace CymeVel.Api
                 {
                     errors["Email"] = "Please enter a valid email address";
                 }
-                else if (s.UserByMail(email) != null)
+                // A signed-in member keeping their own address is no clash.
+                else if (s.UserByMail(email) is UserRec owner && owner != Me(c))
                 {
                     errors["Email"] = "An account with this email address already exists";
                 }
@@ -93,12 +94,8 @@ namespace CymeVel.Api
 
             open.MapGet("/mobile/validation/eduemail", (HttpContext c, Store s) =>
             {
-                string email = Query(c, "email");
                 var errors = new Dictionary<string, string>();
-                if (!IsMail(email) || !email.EndsWith(".edu", StringComparison.OrdinalIgnoreCase))
-                {
-                    errors["EduEmail"] = "Please enter your school (.edu) email address";
-                }
+                CheckEduMail(Query(c, "email"), errors);
                 return Validation(errors);
             });
 
@@ -125,12 +122,8 @@ namespace CymeVel.Api
 
             open.MapGet("/mobile/validation/otherschooltext", (HttpContext c) =>
             {
-                string text = Query(c, "text").Trim();
                 var errors = new Dictionary<string, string>();
-                if (text.Length < 3)
-                {
-                    errors["SchoolName"] = "Please enter the name of your school";
-                }
+                CheckSchoolText(Query(c, "text"), errors);
                 return Validation(errors);
             });
 
@@ -156,6 +149,15 @@ namespace CymeVel.Api
                 if (s.School(Int(body, "school")) == null && string.IsNullOrWhiteSpace(Str(body, "schoolName")))
                 {
                     errors["School"] = "Please select your school";
+                }
+                else if (s.School(Int(body, "school"))?.Name == "Other")
+                {
+                    CheckSchoolText(Str(body, "schoolName"), errors);
+                }
+                // The school address is optional; one that is given must be a school's.
+                if (!string.IsNullOrEmpty(Str(body, "eduEmail")))
+                {
+                    CheckEduMail(Str(body, "eduEmail"), errors);
                 }
                 if (errors.Count > 0)
                 {
@@ -194,7 +196,13 @@ namespace CymeVel.Api
                     schoolId = account.SchoolId,
                     educationalLevelId = account.EducationalLevelId,
                     graduation = account.Graduation,
-                    secondaryInterests = new List<string>()
+                    primaryInterestId = account.PrimaryInterest,
+                    secondaryInterests = account.SecondaryInterests,
+                    optPublic = account.IsPublic,
+                    optCommunity = account.OptCommunity,
+                    allowSeeFriends = account.AllowSeeFriends,
+                    optOutCymevelEmail = account.AcceptCymeVelMails,
+                    optOutObdarelEmail = account.AcceptObdarelMails
                 });
             });
 
@@ -389,7 +397,7 @@ namespace CymeVel.Api
                     return Results.BadRequest();
                 }
                 s.Avatars[user.Id] = (match.Groups["type"].Value, Convert.FromBase64String(match.Groups["data"].Value));
-                user.Avatar = $"/avatars/{user.Id}?v={DateTime.UtcNow.Ticks}";
+                user.Avatar = $"/avatars/{user.Id}";
                 return Results.Ok();
             });
 
@@ -426,7 +434,7 @@ namespace CymeVel.Api
                     return Results.Content("<html><body><p>Please sign in again.</p><a href=\"/back\">Back</a></body></html>", "text/html", statusCode: 401);
                 }
                 string options = string.Join("", s.Opportunities.Where(o => Str(o, "kind") == "scholarship").Select(o => $"<option value=\"{WebUtility.HtmlEncode(Str(o, "type"))}\">{WebUtility.HtmlEncode(Str(o, "title"))}</option>"));
-                string html = "<html><body><h1>Scholarship application</h1><form method=\"post\" action=\"/scholarship/apply\">"
+                string html = "<html><head><title>Scholarship application</title></head><body><h1>Scholarship application</h1><form method=\"post\" action=\"/scholarship/apply\">"
                     + $"<p>Name <input name=\"name\" value=\"{WebUtility.HtmlEncode(user.FullName)}\"></p>"
                     + $"<p>School <input name=\"school\" value=\"{WebUtility.HtmlEncode(s.SchoolName(user))}\"></p>"
                     + $"<p>Scholarship <select name=\"type\">{options}</select></p>"
@@ -458,6 +466,23 @@ namespace CymeVel.Api
         }
 
         private static bool IsMail(string mail) => !string.IsNullOrEmpty(mail) && Regex.IsMatch(mail, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+
+        private static void CheckEduMail(string email, Dictionary<string, string> errors)
+        {
+            if (!IsMail(email) || !email.EndsWith(".edu", StringComparison.OrdinalIgnoreCase))
+            {
+                errors["EduEmail"] = "Please enter your school (.edu) email address";
+            }
+        }
+
+        // The name typed in when the school picked is "Other".
+        private static void CheckSchoolText(string text, Dictionary<string, string> errors)
+        {
+            if ((text ?? string.Empty).Trim().Length < 3)
+            {
+                errors["SchoolName"] = "Please enter the name of your school";
+            }
+        }
 
         private static IResult Validation(Dictionary<string, string> errors) => Results.Json(new { listOfErrors = errors, valid = errors.Count == 0 });
 
@@ -509,7 +534,7 @@ namespace CymeVel.Api
                 },
                 additionalInfo = new
                 {
-                    badges = user.Badges,
+                    badges = user.Badges.Select(s.Url),
                     expertise = user.Expertises.Select(e => s.Expertises.FirstOrDefault(x => x.Id == e)?.Name).Where(n => n != null),
                     connected = !own && s.AreConnected(user.Id, viewer.Id),
                     jobs = user.Jobs.Select(j => new { id = j.Id, city = j.City, companyName = j.Company, year = j.StartYear, endYear = j.EndYear, state = j.State, jobTitle = j.Title }),

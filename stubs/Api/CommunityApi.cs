@@ -75,7 +75,7 @@ namespace CymeVel.Api
                 return Updated(s, me, other, connected, connected ? "Disconnected." : "You are not connected.");
             });
 
-            signedIn.MapPost("/api2/mobile/community/users/invitations/accept", (HttpContext c, Store s) =>
+            signedIn.MapPost("/api2/mobile/community/users/invitations/accept", async (HttpContext c, Store s, IHubContext<ChatHub> hub) =>
             {
                 var me = Me(c);
                 var invitation = s.Invitations.FirstOrDefault(i => i.From == QueryInt(c, "userId") && i.To == me.Id);
@@ -83,25 +83,31 @@ namespace CymeVel.Api
                 {
                     s.Invitations.Remove(invitation);
                     s.Connections.Add(new[] { me.Id, invitation.From });
+                    await Notify(s, hub, invitation.From);
                 }
                 return Updated(s, me, s.User(QueryInt(c, "userId")), invitation != null, invitation != null ? "Invitation accepted." : "There is no invitation.");
             });
 
-            signedIn.MapPost("/api2/mobile/community/users/invitations/reject", (HttpContext c, Store s) =>
+            signedIn.MapPost("/api2/mobile/community/users/invitations/reject", async (HttpContext c, Store s, IHubContext<ChatHub> hub) =>
             {
                 var me = Me(c);
                 var invitation = s.Invitations.FirstOrDefault(i => i.From == QueryInt(c, "userId") && i.To == me.Id && !i.Rejected);
                 if (invitation != null)
                 {
                     invitation.Rejected = true;
+                    await Notify(s, hub, invitation.From);
                 }
                 return Updated(s, me, s.User(QueryInt(c, "userId")), invitation != null, invitation != null ? "Invitation rejected." : "There is no invitation.");
             });
 
-            signedIn.MapPost("/api2/mobile/community/users/invitations/remove", (HttpContext c, Store s) =>
+            signedIn.MapPost("/api2/mobile/community/users/invitations/remove", async (HttpContext c, Store s, IHubContext<ChatHub> hub) =>
             {
                 var me = Me(c);
                 int removed = s.Invitations.RemoveAll(i => i.From == me.Id && i.To == QueryInt(c, "userId"));
+                if (removed > 0)
+                {
+                    await Notify(s, hub, QueryInt(c, "userId"));
+                }
                 return Updated(s, me, s.User(QueryInt(c, "userId")), removed > 0, removed > 0 ? "Invitation removed." : "There is no invitation.");
             });
 
@@ -171,7 +177,8 @@ namespace CymeVel.Api
             {
                 string phrase = Query(c, "searchPhrase");
                 return Conversations(s, c, x => x.Users.Select(s.User).Any(u => u.FullName.Contains(phrase, StringComparison.OrdinalIgnoreCase))
-                    || x.Messages.Any(m => m.Text.Contains(phrase, StringComparison.OrdinalIgnoreCase)));
+                    || x.Messages.Any(m => m.Text.Contains(phrase, StringComparison.OrdinalIgnoreCase)),
+                    x => x.Messages.LastOrDefault(m => m.Text.Contains(phrase, StringComparison.OrdinalIgnoreCase)));
             });
 
             signedIn.MapGet("/api2/mobile/chat/conversation/{id:guid}", (Guid id, HttpContext c, Store s) =>
@@ -208,7 +215,8 @@ namespace CymeVel.Api
                 return Results.Ok();
             });
 
-            // Messages oldest first: the latest ones, or those before or after a given message.
+            // Messages oldest first: the latest ones, those from a given message on, or those before or
+            // after it.
             signedIn.MapGet("/api2/mobile/chat/conversation/{id:guid}/messages", (Guid id, HttpContext c, Store s) =>
             {
                 var conversation = Conversation(s, c, id);
@@ -224,7 +232,11 @@ namespace CymeVel.Api
                 {
                     page = messages.Skip(Math.Max(0, messages.Count - take));
                 }
-                else if (!bool.TryParse(Query(c, "getPrevious"), out bool previous) || previous)
+                else if (!bool.TryParse(Query(c, "getPrevious"), out bool previous))
+                {
+                    page = messages.Skip(anchor).Take(take);
+                }
+                else if (previous)
                 {
                     page = messages.Take(anchor).Skip(Math.Max(0, anchor - take));
                 }
@@ -290,6 +302,9 @@ namespace CymeVel.Api
             return Results.Json(new { isSuccess = true, showMessage = false, data = json });
         }
 
+        // The other member's app fetches its invitation and inbox counts again.
+        private static Task Notify(Store s, IHubContext<ChatHub> hub, int user) => hub.Clients.Group(s.User(user).Guid.ToString()).SendAsync("checkOutNotifications");
+
         private static IResult Fail(string message) => Results.Json(new { isSuccess = false, message, showMessage = true });
 
         private static ConversationRec Conversation(Store s, HttpContext c, Guid id) => s.Conversations.FirstOrDefault(x => x.Id == id && x.Users.Contains(Me(c).Id));
@@ -307,17 +322,18 @@ namespace CymeVel.Api
             return last != null && last.From != user && (!conversation.SeenAt.TryGetValue(user, out var seen) || seen < last.Date);
         }
 
-        private static IResult Conversations(Store s, HttpContext c, Func<ConversationRec, bool> filter)
+        // A search shows each conversation at its last message that matches, if any.
+        private static IResult Conversations(Store s, HttpContext c, Func<ConversationRec, bool> filter, Func<ConversationRec, MessageRec> shown = null)
         {
             var mine = s.Conversations.Where(x => x.Users.Contains(Me(c).Id) && x.Messages.Count > 0 && filter(x))
                 .OrderByDescending(x => x.Messages.Last().Date).ToList();
-            return Results.Json(new { totalCount = mine.Count, items = Page(mine, c).Select(x => ConversationJson(s, x, Me(c))) });
+            return Results.Json(new { totalCount = mine.Count, items = Page(mine, c).Select(x => ConversationJson(s, x, Me(c), shown?.Invoke(x))) });
         }
 
-        private static object ConversationJson(Store s, ConversationRec conversation, UserRec me)
+        private static object ConversationJson(Store s, ConversationRec conversation, UserRec me, MessageRec shown = null)
         {
             var other = s.User(conversation.Users.First(u => u != me.Id));
-            var last = conversation.Messages.LastOrDefault();
+            var last = shown ?? conversation.Messages.LastOrDefault();
             return new
             {
                 objectId = conversation.Id,
@@ -423,7 +439,7 @@ namespace CymeVel.Api
             Results.Json((page ? Page(users, c) : users).Select(u => new Dictionary<string, object>
             {
                 ["avatar"] = s.Url(u.Avatar),
-                ["badges"] = u.Badges,
+                ["badges"] = u.Badges.Select(s.Url),
                 ["educationalLevel"] = s.EducationalLevelName(u.EducationalLevelId),
                 ["firstName"] = u.FirstName,
                 ["graduationYear"] = u.Graduation,
@@ -459,7 +475,7 @@ namespace CymeVel.Api
                 is_aaep_recipient = u.Recipient.Contains("aaep"),
                 is_bovineequine_recipient = u.Recipient.Contains("bovineequine"),
                 is_rep = u.IsRep,
-                badges = u.Badges,
+                badges = u.Badges.Select(s.Url),
                 guid = u.Guid,
                 isConnected = s.AreConnected(u.Id, me.Id),
                 isInvitationInitiator = invitation != null && invitation.From == me.Id,

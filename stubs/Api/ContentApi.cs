@@ -16,7 +16,9 @@ namespace CymeVel.Api
             open.MapGet("/mobile/topics", (Store s) => Results.Json(s.Topics.Select(x => new { id = x.Id, name = x.Name })));
             open.MapGet("/mobile/expertises", (Store s) => Results.Json(new { collection = s.Expertises.Select(x => new { id = x.Id, name = x.Name }), maximum = s.Maximum["expertises"] }));
             open.MapGet("/mobile/organizations", (Store s) => Results.Json(new { collection = s.Organizations.Select(x => new { id = x.Id, name = x.Name }), maximum = s.Maximum["organizations"] }));
-            open.MapGet("/mobile/interests", (Store s) => Results.Json(new { collection = Interests(s, "other"), maximum = s.Maximum["interests"] }));
+            // Any interest but the "Other" choice can be one of a member's other interests (the app
+            // keeps the one chosen as primary out of them).
+            open.MapGet("/mobile/interests", (Store s) => Results.Json(new { collection = s.Interests.Where(i => i.Name != "Other").Select(i => new { id = i.Id, name = i.Name }), maximum = s.Maximum["interests"] }));
             open.MapGet("/mobile/primaryinterests", (Store s) => Results.Json(Interests(s, "primary")));
             open.MapGet("/mobile/otherinterests", (Store s) => Results.Json(Interests(s, "otherPrimary")));
             open.MapGet("/api2/interests/all", (Store s) => Results.Json(s.Interests.Select(x => new { guid = x.Guid, name = x.Name })));

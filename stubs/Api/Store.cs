@@ -117,7 +117,7 @@ namespace CymeVel.Api
 
         public SchoolRec School(int id) => Schools.FirstOrDefault(s => s.Id == id);
 
-        public string SchoolName(UserRec u) => School(u.SchoolId)?.Name ?? u.SchoolName;
+        public string SchoolName(UserRec u) => string.IsNullOrEmpty(u.SchoolName) ? School(u.SchoolId)?.Name : u.SchoolName;
 
         public string EducationalLevelName(int id) => EducationalLevels.FirstOrDefault(e => e.Id == id)?.Name;
 
@@ -231,6 +231,13 @@ namespace CymeVel.Api
         public int SchoolId { get; set; }
         public int EducationalLevelId { get; set; }
         public int Graduation { get; set; }
+        public string PrimaryInterest { get; set; }
+        public List<string> SecondaryInterests { get; set; } = new List<string>();
+        public bool IsPublic { get; set; }
+        public bool OptCommunity { get; set; }
+        public bool AllowSeeFriends { get; set; }
+        public bool AcceptCymeVelMails { get; set; }
+        public bool AcceptObdarelMails { get; set; }
     }
 
     public class AnswerRec

@@ -2,6 +2,8 @@
 // Xamarin.Forms on its platform stand-in, registers the phone's device services and dialogs,
 // creates the App and starts it, then takes the user's commands and shows the screen as text.
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -20,10 +22,13 @@ namespace CymeVel.Host
         private readonly Screen screen = new Screen();
         private readonly UserDialogs dialogs = new UserDialogs();
         private readonly StringBuilder log = new StringBuilder();
+        private Page shown;
+        private MediaPlayer player;
 
         public Phone(string photoPath = null)
         {
             mainThread = new MainThread(ex => Log($"!! {ex.GetType().Name}: {ex.Message}"));
+            player = new MediaPlayer(mainThread, screen);
             var platform = new PlatformServices(mainThread) { UriOpened = uri => Log($"(opened {uri})") };
             Device.PlatformServices = platform;
             Device.Info = new DeviceInfo();
@@ -33,6 +38,7 @@ namespace CymeVel.Host
             DependencyService.RegisterSingleton<IOrientationService>(new OrientationService(Log));
             DependencyService.RegisterSingleton<IBrowserService>(new BrowserService());
             UserDialogs.Instance = dialogs;
+            HttpWatch.Start();
             ((Plugin.Media.MediaImplementation)Plugin.Media.CrossMedia.Current).NextPickPath = photoPath;
         }
 
@@ -65,11 +71,12 @@ namespace CymeVel.Host
                 case "show":
                     break;
                 case "tap":
-                    done = mainThread.Invoke(() => screen.Act(number, null));
+                    done = Act(null);
                     break;
                 case "type":
                 case "pick":
-                    done = parts.Length == 3 && mainThread.Invoke(() => screen.Act(number, parts[2]));
+                    // "type N" with no text empties the entry.
+                    done = (parts.Length == 3 || verb == "type" && parts.Length == 2) && Act(parts.ElementAtOrDefault(2) ?? string.Empty);
                     break;
                 case "back":
                     mainThread.Invoke(() => App.MainPage.SendBackButtonPressed());
@@ -86,6 +93,20 @@ namespace CymeVel.Host
             }
             var shown = Show();
             return done ? shown : $"(nothing to {verb} there){Environment.NewLine}{shown}";
+
+            // What the app throws at a touch is printed, as a phone's crash report would show it.
+            bool Act(string argument)
+            {
+                try
+                {
+                    return mainThread.Invoke(() => screen.Act(number, argument));
+                }
+                catch (Exception ex)
+                {
+                    Log($"!! {ex.GetType().Name}: {ex.Message}");
+                    return true;
+                }
+            }
         }
 
         /// <summary>
@@ -135,7 +156,13 @@ namespace CymeVel.Host
             return result;
         }
 
-        /// <summary>Waits until nothing is queued on the main thread and no loading dialog is up.</summary>
+        public void Run(Action action) => Run(() => { action(); return true; });
+
+        /// <summary>
+        /// Waits until nothing is queued on the main thread and no loading dialog is up. A page that
+        /// has come on top meanwhile appears (and the one it covers disappears), as the phone's
+        /// renderers do when they show it, and its web views load what they were given.
+        /// </summary>
         public void WaitQuiet()
         {
             var quiet = 0;
@@ -143,8 +170,25 @@ namespace CymeVel.Host
             while (quiet < 4 && DateTime.UtcNow < deadline)
             {
                 Thread.Sleep(50);
-                quiet = mainThread.IsIdle && !dialogs.IsLoading ? quiet + 1 : 0;
+                quiet = mainThread.IsIdle && !dialogs.IsLoading && HttpWatch.InFlight == 0 && ThreadPool.PendingWorkItemCount == 0 ? quiet + 1 : 0;
+                if (quiet == 4 && mainThread.Invoke(() => Appear() || WebPages.LoadNew(Screen.CurrentPage(App?.MainPage))))
+                {
+                    quiet = 0;
+                }
             }
+        }
+
+        private bool Appear()
+        {
+            var page = Screen.CurrentPage(App?.MainPage);
+            if (page == shown)
+            {
+                return false;
+            }
+            shown?.SendDisappearing();
+            shown = page;
+            page?.SendAppearing();
+            return true;
         }
 
         private void Log(string line)
@@ -152,6 +196,49 @@ namespace CymeVel.Host
             lock (log)
             {
                 log.AppendLine(line);
+            }
+        }
+
+        /// <summary>Counts the HTTP requests on their way, from the events HttpClient reports.</summary>
+        private sealed class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            public static int InFlight;
+
+            static HttpWatch()
+            {
+                DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
+            }
+
+            public static void Start()
+            {
+            }
+
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                {
+                    listener.Subscribe(this);
+                }
+            }
+
+            public void OnNext(KeyValuePair<string, object> value)
+            {
+                if (value.Key == "System.Net.Http.HttpRequestOut.Start")
+                {
+                    Interlocked.Increment(ref InFlight);
+                }
+                else if (value.Key == "System.Net.Http.HttpRequestOut.Stop")
+                {
+                    Interlocked.Decrement(ref InFlight);
+                }
+            }
+
+            public void OnCompleted()
+            {
+            }
+
+            public void OnError(Exception error)
+            {
             }
         }
 

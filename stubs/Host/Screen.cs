@@ -1,7 +1,7 @@
 // Stand-in for the phone's screen and touch: instead of drawing, the page on top is printed as
 // text (labels, entries, pickers, switches, buttons, tappable views, list items through their
-// templates), each actionable element numbered, and the numbered elements are tapped, typed into
-// or picked from by command.
+// templates, web views with their page's title and links), each actionable element numbered,
+// and the numbered elements are tapped, typed into or picked from by command.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +16,10 @@ namespace CymeVel.Host
     {
         private readonly List<Action<string>> actions = new List<Action<string>>();
         private StringBuilder text;
+        private List<CymeVel.Renderers.MediaElement> media = new List<CymeVel.Renderers.MediaElement>();
+
+        /// <summary>The media elements on the page last printed (what the phone's media player serves).</summary>
+        public IReadOnlyList<CymeVel.Renderers.MediaElement> Media { get; private set; } = new List<CymeVel.Renderers.MediaElement>();
 
         /// <summary>The page the user sees: the top modal page, else the current page of the navigation.</summary>
         public static Page CurrentPage(Page root)
@@ -44,6 +48,7 @@ namespace CymeVel.Host
         public string Render(Page page)
         {
             actions.Clear();
+            media = new List<CymeVel.Renderers.MediaElement>();
             text = new StringBuilder();
             if (page == null)
             {
@@ -51,6 +56,7 @@ namespace CymeVel.Host
             }
             text.AppendLine($"== {page.GetType().Name}{(string.IsNullOrEmpty(page.Title) ? string.Empty : " - " + page.Title)} ==");
             Walk(page, 0);
+            Media = media;
             return text.ToString();
         }
 
@@ -76,10 +82,24 @@ namespace CymeVel.Host
             Line(indent, $"[{actions.Count}] {line}");
         }
 
+        private void HiddenMedia(Element element)
+        {
+            if (element is CymeVel.Renderers.MediaElement player)
+            {
+                media.Add(player);
+            }
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                HiddenMedia(child);
+            }
+        }
+
         private void Walk(Element element, int indent)
         {
             if (element is VisualElement visual && !visual.IsVisible)
             {
+                // A hidden view keeps its platform view, so its media player still opens its source.
+                HiddenMedia(element);
                 return;
             }
 
@@ -139,8 +159,24 @@ namespace CymeVel.Host
                 case Slider slider:
                     Actionable(indent, $"slider {slider.Value:0.##} of {slider.Maximum:0.##}", value => slider.Value = double.Parse(value));
                     return;
+                case Image image:
+                    var source = FirstText(image);
+                    if (!string.IsNullOrEmpty(source))
+                    {
+                        Line(indent, $"image: {source}");
+                    }
+                    return;
+                case CymeVel.Renderers.MediaElement player:
+                    media.Add(player);
+                    Line(indent, $"video: {player.Source} ({player.CurrentState} {player.Position:mm\\:ss} / {player.NaturalDuration:mm\\:ss})");
+                    return;
                 case WebView web:
-                    Line(indent, $"web: {(web.Source as UrlWebViewSource)?.Url}");
+                    var shownPage = WebPages.Of(web);
+                    Line(indent, $"web: {(web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html}{(string.IsNullOrEmpty(shownPage?.Title) ? string.Empty : " - " + shownPage.Title)}");
+                    foreach (var link in (web.IsEnabled ? shownPage?.Links : null) ?? Enumerable.Empty<KeyValuePair<string, string>>())
+                    {
+                        Actionable(indent + 1, $"link: {link.Key} ({link.Value})", _ => WebPages.Follow(web, link.Value));
+                    }
                     return;
                 case ListView list:
                     WalkList(list, indent);
@@ -257,7 +293,7 @@ namespace CymeVel.Host
                 case Button button:
                     return button.Text ?? string.Empty;
                 case Image image:
-                    return image.Source is FileImageSource file ? file.File : string.Empty;
+                    return image.Source is FileImageSource file ? file.File : (image.Source as UriImageSource)?.Uri?.ToString() ?? string.Empty;
             }
             foreach (var child in ((IElementController)element).LogicalChildren)
             {

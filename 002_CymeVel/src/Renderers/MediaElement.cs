@@ -13,8 +13,9 @@ namespace CymeVel.Renderers
 
     /// <summary>
     /// The media view that VideoPlayerView and PodcastPlayerView drive. It holds the source, the
-    /// position and the play state; playing the source is a platform renderer's work. Without one,
-    /// the natural duration and size stay zero and MediaOpened and MediaEnded are not raised.
+    /// position and the play state; playing the source is a platform renderer's work, which reports
+    /// back through OnMediaOpened and OnMediaEnded. Without one, the natural duration and size stay
+    /// zero and MediaOpened and MediaEnded are not raised.
     /// </summary>
     public class MediaElement : View
     {
@@ -42,6 +43,26 @@ namespace CymeVel.Renderers
         public void Play()
         {
             CurrentState = MediaElementState.Playing;
+        }
+
+        /// <summary>
+        /// Called by the platform player once it has opened the source.
+        /// </summary>
+        public void OnMediaOpened(TimeSpan duration, int videoWidth, int videoHeight)
+        {
+            NaturalDuration = duration;
+            NaturalVideoWidth = videoWidth;
+            NaturalVideoHeight = videoHeight;
+            MediaOpened?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Called by the platform player when playback reaches the end.
+        /// </summary>
+        public void OnMediaEnded()
+        {
+            CurrentState = MediaElementState.Stopped;
+            MediaEnded?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>

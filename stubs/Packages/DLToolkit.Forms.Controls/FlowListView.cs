@@ -77,7 +77,7 @@ namespace DLToolkit.Forms.Controls
         {
             var items = FlowItemsSource?.Cast<object>() ?? Enumerable.Empty<object>();
             ItemsSource = IsGroupingEnabled
-                ? items.Select(group => new FlowGroup(group, ToRows(((IEnumerable)group).Cast<object>()))).ToList()
+                ? items.Select(group => ToRows(((IEnumerable)group).Cast<object>())).ToList()
                 : (IEnumerable)ToRows(items);
         }
 
@@ -88,21 +88,6 @@ namespace DLToolkit.Forms.Controls
             return Enumerable.Range(0, (items.Count + columns - 1) / columns)
                 .Select(row => items.Skip(row * columns).Take(columns).ToList())
                 .ToList();
-        }
-
-
-        /// <summary>
-        /// One group's rows, with the group they come from.
-        /// </summary>
-        public class FlowGroup : List<List<object>>
-        {
-            public FlowGroup(object group, IEnumerable<List<object>> rows)
-                : base(rows)
-            {
-                Group = group;
-            }
-
-            public object Group { get; }
         }
 
         /// <summary>

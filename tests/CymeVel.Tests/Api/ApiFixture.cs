@@ -34,6 +34,9 @@ namespace CymeVel.Tests.Api
 
         public string Url { get; }
 
+        /// <summary>The running API's services (its Store), for a test that must change what the server keeps.</summary>
+        public IServiceProvider Services => app.Services;
+
         public const string Password = "cymevel123";
 
         /// <summary>

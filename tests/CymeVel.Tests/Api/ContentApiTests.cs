@@ -21,9 +21,9 @@ namespace CymeVel.Tests.Api
         {
             var dictionary = new DictionaryService(new CymeVel.NetworkingService.NetworkClient());
             Assert.Contains(dictionary.GetSchools(), s => s.Name == "Mountain University");
-            Assert.Equal(new[] { "Shelter medicine", "Public health" }, dictionary.GetOtherInterests().Collection.Select(i => i.Name));
+            Assert.Equal(new[] { "Small animal", "Equine", "Food animal", "Exotics", "Research", "Shelter medicine", "Public health" }, dictionary.GetOtherInterests().Collection.Select(i => i.Name));
             Assert.Equal(3, dictionary.GetExpertises().Maximum);
-            Assert.Equal(7, dictionary.GetAllInterests().Count);
+            Assert.Equal(8, dictionary.GetAllInterests().Count);
         }
 
         [Fact]
@@ -42,7 +42,7 @@ namespace CymeVel.Tests.Api
         public void Podcasts_CarryTheirPresenters_AndTranslationsAreDownloaded()
         {
             var client = api.SignIn("anna@cymevel.test");
-            var season = new ScrubChatService(client).GetPodcasts().Seasons.Single();
+            var season = new ScrubChatService(client).GetPodcasts().Seasons.First();
             Assert.Equal("Carter", season.Podcasts.Single(p => p.EpisodeNumber == 2).Presenter.LastName);
             Assert.Equal("Gomez", new ApplicationInfoService(client).GetPresenter(1).LastName);
             var translations = new TranslationService(client);

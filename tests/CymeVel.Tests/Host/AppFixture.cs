@@ -34,7 +34,7 @@ namespace CymeVel.Tests.Host
         /// <summary>Runs on the main thread, as a touch does, and waits until the app is quiet.</summary>
         public T Run<T>(Func<T> func) => Phone.Run(func);
 
-        public void Run(Action action) => Phone.Run(() => { action(); return true; });
+        public void Run(Action action) => Phone.Run(action);
 
         public void Dispose()
         {

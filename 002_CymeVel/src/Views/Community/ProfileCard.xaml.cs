@@ -57,6 +57,8 @@ namespace CymeVel.Views.Community
 		/// </summary>
 		protected virtual void OnProfileChanged(ProfileItem oldValue)
 		{
+			// A card whose list is reloaded is let go with no profile; there is nothing to show.
+			if (Profile == null) return;
 			UpdateAvatar();
 			UpdateBasicInfo();
 			UpdateBadges();

@@ -24,7 +24,7 @@ namespace CymeVel.Views.Elements
         {
             // The change callback does not run for the default value, so the initial image is set
             // here.
-            Source = Checked ? CheckboxUnCheckedImage : CheckboxCheckedImage;
+            Source = Checked ? CheckboxCheckedImage : CheckboxUnCheckedImage;
             var tap = new TapGestureRecognizer();
 
 

@@ -7,6 +7,7 @@ using Xamarin.Forms.Xaml;
 namespace CymeVel.Views.Elements
 {
     [ExcludeFromCoverage]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UpperCarouselView : ContentView
     {
         /// <summary>
