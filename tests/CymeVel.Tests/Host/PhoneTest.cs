@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -25,7 +26,7 @@ namespace CymeVel.Tests.Host
     /// </summary>
     public abstract class PhoneTest : IClassFixture<AppFixture>
     {
-        private static int step;
+        protected static int step;
 
         protected readonly AppFixture app;
         protected Phone phone;
@@ -39,11 +40,20 @@ namespace CymeVel.Tests.Host
 
         protected Store Server => app.Api.Services.GetRequiredService<Store>();
 
-        /// <summary>Starts the app anew: no saved settings, a fresh container, no listeners of earlier apps on the hub.</summary>
+        /// <summary>
+        /// Starts the app anew, as a new process would: the earlier app's hub connection closed, no saved
+        /// settings, a fresh container, no taps remembered by the double-tap guard, no listeners of
+        /// earlier apps on the hub's static events.
+        /// </summary>
         protected string Start()
         {
             File.Delete(PropertiesStore.FilePath);
+            if (SimpleIoc.Default.IsRegistered<IChatHubService>())
+            {
+                SimpleIoc.Default.GetInstance<IChatHubService>().Disconnect();
+            }
             SimpleIoc.Default.Reset();
+            ((Dictionary<string, DateTime>)typeof(EventDebouncer).GetField("LastRuns", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             foreach (var name in new[] { "Message", "CheckoutNotifications" })
             {
                 typeof(ChatHubService).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -30,35 +30,16 @@ namespace CymeVel.Tests.Jobs.Community
     /// invitations (anna-ben connected, carla has invited anna); the clock steps a second per command,
     /// past the app's debouncer.
     /// </summary>
-    public class CommunityTests : IClassFixture<AppFixture>, IDisposable
+    public class CommunityTests : PhoneTest
     {
-        private readonly AppFixture app;
-        private readonly Func<DateTime> clock = SystemTime.Now;
-        private int step;
-        private Phone phone;
-
-        public CommunityTests(AppFixture app)
+        public CommunityTests(AppFixture app) : base(app)
         {
-            this.app = app;
-            SystemTime.Now = () => clock().AddSeconds(step);
-            ((Dictionary<string, DateTime>)typeof(EventDebouncer).GetField("LastRuns", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-            // The hub's event is static: view models of apps started earlier in this process (signed
-            // in to other, stopped APIs) would fail on it before this app's turn.
-            typeof(ChatHubService).GetField(nameof(ChatHubService.CheckoutNotifications), BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var seed = Store.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             Server.Users = seed.Users;
             Server.Connections = seed.Connections;
             Server.Invitations = seed.Invitations;
             Server.Blocks.Clear();
-            BaseAPIService.Url = app.Api.Url;
-            File.Delete(PropertiesStore.FilePath);
-            SimpleIoc.Default.Reset();
-            phone = new Phone();
-            phone.Start();
-            Tap("button (Log in)");
-            Type("entry \"E-mail\"", "anna@cymevel.test");
-            Type("entry \"Password\"", ApiFixture.Password);
-            Assert.Contains("== MainPage", Tap("button (Log in)"));
+            SignIn();
         }
 
         [Fact]
@@ -319,15 +300,6 @@ namespace CymeVel.Tests.Jobs.Community
             Assert.Equal(new[] { "Ben" }, ViewModelLocator.CommunitySharedInterests.Items.Select(p => p.FirstName));
         }
 
-        public void Dispose()
-        {
-            SystemTime.Now = clock;
-            // This run's hub connection goes, so later tests' notifications reach only their own app.
-            SimpleIoc.Default.GetInstance<IChatHubService>().Disconnect();
-        }
-
-        private Store Server => app.Api.Services.GetRequiredService<Store>();
-
         private void AddMembers(int count)
         {
             for (int i = 0; i < count; i++)
@@ -354,23 +326,6 @@ namespace CymeVel.Tests.Jobs.Community
                 Thread.Sleep(100);
             }
             return value();
-        }
-
-        private string Tap(string element, string shows = "") => Do("tap", element, null, shows);
-
-        private string Type(string entry, string text) => Do("type", entry, text);
-
-        /// <summary>
-        /// Finds the numbered element on the screen by what it is and what it shows (on its line or
-        /// the lines under it, up to the next number) and acts on it.
-        /// </summary>
-        private string Do(string verb, string element, string text, string shows = "")
-        {
-            string screen = phone.Show();
-            var number = Regex.Match(screen, @"\[(\d+)\] " + Regex.Escape(element) + @"[^\[]*?" + Regex.Escape(shows));
-            Assert.True(number.Success, $"no {element} on{Environment.NewLine}{screen}");
-            step++;
-            return phone.Execute($"{verb} {number.Groups[1].Value} {text}");
         }
     }
 }
