@@ -1,32 +1,12 @@
-using System;
-using Newtonsoft.Json;
-using CymeVel.BusinessLogic.Models.Base;
 using CymeVel.Common;
 
 namespace CymeVel.BusinessLogic.Models.API.Opportunities.Output
 {
     /// <summary>
-    /// Details of one scholarship program: enrollment dates, the HTML contents and, once recipients are announced, a banner.
+    /// Details of one scholarship program.
     /// </summary>
     [ExcludeFromCoverage]
-    public class ScholarshipLearnMore : BaseModel
+    public class ScholarshipLearnMore : LearnMore
     {
-        [JsonProperty(PropertyName = "openEnrollment")]
-        public DateTime OpenEnrollment { get; set; }
-
-        [JsonProperty(PropertyName = "closedEnrollment")]
-        public DateTime ClosedEnrollment { get; set; }
-
-        [JsonProperty(PropertyName = "recipientAnnouncement")]
-        public DateTime RecipientAnnouncement { get; set; }
-
-        [JsonProperty(PropertyName = "contents")]
-        public string Contents { get; set; }
-
-        [JsonProperty(PropertyName = "enrollmentBannerVisibility")]
-        public bool EnrollmentBannerVisibility { get; set; }
-
-        [JsonProperty(PropertyName = "banner")]
-        public BannerLearnMore Banner { get; set; }
     }
 }
