@@ -96,7 +96,10 @@ namespace CymeVel.Tests.AppRules
             Assert.Equal(0, Assert.IsType<DetailPage>(navigation.CurrentPage).Id);
 
             service.RemovePageBetween();
-            Assert.Equal(2, navigation.Navigation.NavigationStack.Count);
+            Assert.Equal(new[] { typeof(ContentPage), typeof(ListPage), typeof(DetailPage) }, navigation.Navigation.NavigationStack.Select(p => p.GetType()));
+            service.RemovePageBetween();
+            service.RemovePageBetween();
+            Assert.Equal(new[] { typeof(ContentPage), typeof(DetailPage) }, navigation.Navigation.NavigationStack.Select(p => p.GetType()));
         }
     }
 }

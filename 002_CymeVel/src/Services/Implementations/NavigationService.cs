@@ -65,15 +65,16 @@ namespace CymeVel.Services.Implementations
         }
 
         /// <summary>
-        /// Leaves only the root page and the current page on the stack.
+        /// Removes the page directly beneath the current page, so going back skips it; nothing when
+        /// that page is the root.
         /// </summary>
         public void RemovePageBetween()
         {
-            var stack = _navigation.Navigation.NavigationStack.ToList();
+            var stack = _navigation.Navigation.NavigationStack;
 
-            for (var i = stack.Count - 2; i > 0; i--)
+            if (stack.Count > 2)
             {
-                _navigation.Navigation.RemovePage(stack[i]);
+                _navigation.Navigation.RemovePage(stack[stack.Count - 2]);
             }
         }
 

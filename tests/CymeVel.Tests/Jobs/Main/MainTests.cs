@@ -65,7 +65,7 @@ namespace CymeVel.Tests.Jobs.Main
             Assert.Contains("== OpportunitiesPage", Tap("<StackLayout>", "\nOpportunities\n"));
             Assert.Contains("== ScrubChatListPage", Tap("<StackLayout>", "\nScrub Chat\n"));
             Assert.Contains("== MainPage", Tap("<StackLayout>", "\nHome\n"));
-            Assert.Equal(2, phone.Run(() => Application.Current.MainPage.Navigation.NavigationStack.Count));
+            Assert.Equal(3, phone.Run(() => Application.Current.MainPage.Navigation.NavigationStack.Count));
         }
 
         [Fact]
@@ -98,7 +98,7 @@ namespace CymeVel.Tests.Jobs.Main
             Assert.Contains("Anna Smith", menu);
             Assert.StartsWith(app.Api.Url, ViewModelLocator.Menu.Profile.Value.BasicInfo.AvatarUrl);
             Assert.Contains("== MainPage", Tap("button (Home)"));
-            Assert.Equal(2, phone.Run(() => Application.Current.MainPage.Navigation.NavigationStack.Count));
+            Assert.Equal(4, phone.Run(() => Application.Current.MainPage.Navigation.NavigationStack.Count));
             Tap("button (Menu)");
             Assert.Contains("== MyCoursesOnGoingPage", Tap("button (My courses)"));
         }

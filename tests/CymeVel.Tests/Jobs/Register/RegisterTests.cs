@@ -55,6 +55,7 @@ namespace CymeVel.Tests.Jobs.Register
 
             Assert.Contains("== TermsOfUsePage", terms);
             Assert.Contains("-- toast: User created.", terms);
+            Assert.Equal("PreLoginPage TermsOfUsePage", phone.Run(() => string.Join(" ", phone.App.MainPage.Navigation.NavigationStack.Select(p => p.GetType().Name))));
             var me = phone.Run(() => SimpleIoc.Default.GetInstance<IProfileService>().GetProfile());
             Assert.Equal(new object[] { "Ivy", "Valley Vet School", "ivy@school.edu", "Veterinarian", Year - 1, "Exotics", "Shelter medicine" },
                 new object[] { me.FirstName, me.BasicInfo.School, me.BasicInfo.SchoolMail, me.BasicInfo.EducationalLevel, me.BasicInfo.GraduationYear, me.AdditionalInfo.PrimaryInterest, me.AdditionalInfo.OtherInterests.Single() });
