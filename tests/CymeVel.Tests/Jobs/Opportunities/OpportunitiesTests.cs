@@ -79,9 +79,8 @@ namespace CymeVel.Tests.Jobs.Opportunities
         [Fact]
         public void Recipients_FollowTheChosenYearAndSchool()
         {
-            Tap("<StackLayout>", "AAVMC Scholarship");
-            Tap("button (Learn more)");
-            var page = Tap("button (See recipients)");
+            var page = Tap("<StackLayout>", "Scholarships are open");
+            Assert.Contains("== WinnersScholarshipPage", page);
             Assert.Contains("picker \"\": 2025   {0) 2025; 1) 2024}", page);
             Assert.Contains("picker \"\": Mountain University   {0) Mountain University; 1) State University College of Veterinary Medicine}", page);
 
