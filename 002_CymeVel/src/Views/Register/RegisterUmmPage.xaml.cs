@@ -130,13 +130,13 @@ namespace CymeVel.Views.Register
 
             if (FormIsValid())
             {
-                // Only three consents and the interests are passed on; the other checkboxes are
-                // not included.
                 var info = new RegisterStepTwoPage.InfoFromValidation
                 {
                     AllowObdarel = ObdarelCheckbox.Checked,
                     AllowPublic = PublicCheckbox.Checked,
+                    OptCommunity = OptCommunityCheckbox.Checked,
                     AllowCymeVel = CymeVelCheckbox.Checked,
+                    AllowSeeFriends = AllowSeeFriendsCheckbox.Checked,
                     OtherInterests = OtherInterests.SelectedItems
                 };
 

@@ -77,8 +77,8 @@ namespace CymeVel.Tests.Jobs.Register
 
             Assert.Contains("== TermsOfUsePage", terms);
             var me = phone.Run(() => SimpleIoc.Default.GetInstance<IProfileService>().GetProfile());
-            Assert.Equal(new object[] { "Frank Miller", "Veterinary Student", Year + 2, "Small animal", "Public health", true },
-                new object[] { me.FullName, me.BasicInfo.EducationalLevel, me.BasicInfo.GraduationYear, me.AdditionalInfo.PrimaryInterest, me.AdditionalInfo.OtherInterests.Single(), me.PrivacyInfo.AllowOthersToMail });
+            Assert.Equal(new object[] { "Frank Miller", "Veterinary Student", Year + 2, "Small animal", "Public health", true, true },
+                new object[] { me.FullName, me.BasicInfo.EducationalLevel, me.BasicInfo.GraduationYear, me.AdditionalInfo.PrimaryInterest, me.AdditionalInfo.OtherInterests.Single(), me.PrivacyInfo.AllowOthersToMail, me.PrivacyInfo.RequestorOptCommunity });
         }
 
         [Theory]
