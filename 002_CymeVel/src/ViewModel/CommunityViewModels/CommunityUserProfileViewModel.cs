@@ -22,6 +22,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
         private readonly IProfileService _profileService;
         private Profile _profile;
         private bool _isConnected;
+        private bool _isInvitationInitiator;
         private InvitationStatus _invitationStatus;
         private Command _mutualConnectionsCommand;
         private Command _allConnectionsCommand;
@@ -47,26 +48,40 @@ namespace CymeVel.ViewModel.CommunityViewModels
             }
         }
 
+        /// <summary>
+        /// Connected with the member: Disconnect applies.
+        /// </summary>
         [ExcludeFromCoverage]
-        public bool IsConnected
-        {
-            get => _isConnected;
-            set
-            {
-                _isConnected = value;
-                OnPropertyChanged(nameof(IsConnected));
-            }
-        }
+        public bool IsConnected => _isConnected;
 
-        [ExcludeFromCoverage]
-        public InvitationStatus InvitationStatus
+        /// <summary>
+        /// Not connected and no invitation pending either way: Connect applies.
+        /// </summary>
+        public bool CanConnect => !_isConnected && _invitationStatus != InvitationStatus.Pending;
+
+        /// <summary>
+        /// The user's invitation to the member is pending: Remove invitation applies.
+        /// </summary>
+        public bool InvitationSent => !_isConnected && _invitationStatus == InvitationStatus.Pending && _isInvitationInitiator;
+
+        /// <summary>
+        /// The member's invitation to the user is pending: Accept and Reject apply.
+        /// </summary>
+        public bool InvitationReceived => !_isConnected && _invitationStatus == InvitationStatus.Pending && !_isInvitationInitiator;
+
+        /// <summary>
+        /// Takes the connection and invitation state with the member, from the loaded profile or from
+        /// an action's reply, and shows the actions that apply to it.
+        /// </summary>
+        private void SetConnectionState(bool isConnected, InvitationStatus invitationStatus, bool isInvitationInitiator)
         {
-            get => _invitationStatus;
-            set
-            {
-                _invitationStatus = value;
-                OnPropertyChanged(nameof(InvitationStatus));
-            }
+            _isConnected = isConnected;
+            _invitationStatus = invitationStatus;
+            _isInvitationInitiator = isInvitationInitiator;
+            OnPropertyChanged(nameof(IsConnected));
+            OnPropertyChanged(nameof(CanConnect));
+            OnPropertyChanged(nameof(InvitationSent));
+            OnPropertyChanged(nameof(InvitationReceived));
         }
 
         /// <summary>
@@ -85,7 +100,11 @@ namespace CymeVel.ViewModel.CommunityViewModels
             {
                 using (UserDialogsService.Loading("Loading"))
                 {
-                    ExecuteAPICall(() => { Profile = _profileService.GetProfile(userId); });
+                    ExecuteAPICall(() =>
+                    {
+                        Profile = _profileService.GetProfile(userId);
+                        SetConnectionState(Profile.AdditionalInfo.IsConnected, Profile.AdditionalInfo.InvitationStatus, Profile.AdditionalInfo.IsInvitationInitiator);
+                    });
                 }
             });
         }
@@ -152,8 +171,8 @@ namespace CymeVel.ViewModel.CommunityViewModels
                             return;
                         }
 
-                        IsConnected = response.Data.IsConnected;
-                        InvitationStatus = response.Data.InvitationStatus;
+                        // A pending invitation after an action is the one the user has just sent.
+                        SetConnectionState(response.Data.IsConnected, response.Data.InvitationStatus, action == "Connect");
                     });
                 }
             });

@@ -153,9 +153,11 @@ namespace CymeVel.Tests.Jobs.Community
             Assert.Contains("== CommunityUserProfilePage", profile);
             Assert.Contains("Results: 1", profile);
             Assert.Contains("Ben Jones", profile);
+            Assert.DoesNotContain("button (Remove invitation)", profile);
 
-            Tap("button (Connect)");
-            Assert.Equal(InvitationStatus.Pending, ViewModelLocator.UserProfile.InvitationStatus);
+            var sent = Tap("button (Connect)");
+            Assert.Contains("button (Remove invitation)", sent);
+            Assert.DoesNotContain("button (Connect)", sent);
             var david = new CommunityService(app.Api.SignIn("david@cymevel.test"));
             Assert.Equal("Anna", david.GetUserReceivedInvitations(0, 10).Users.Single().FirstName);
             phone.Execute("back");
@@ -163,8 +165,7 @@ namespace CymeVel.Tests.Jobs.Community
             Assert.Contains("David Lee", phone.Show());
 
             Tap("<ProfileCard>", "David Lee");
-            Tap("button (Remove invitation)");
-            Assert.Equal(InvitationStatus.None, ViewModelLocator.UserProfile.InvitationStatus);
+            Assert.Contains("button (Connect)", Tap("button (Remove invitation)"));
             Assert.Empty(david.GetUserReceivedInvitations(0, 10).Users);
         }
 
@@ -246,7 +247,7 @@ namespace CymeVel.Tests.Jobs.Community
             Assert.Equal(alert, phone.Dialogs.OpenDialogs.FirstOrDefault()?.Message);
             if (alert == null)
             {
-                Assert.Equal((status, connected), (ViewModelLocator.UserProfile.InvitationStatus, ViewModelLocator.UserProfile.IsConnected));
+                Assert.Equal(connected, ViewModelLocator.UserProfile.IsConnected);
             }
         }
 
