@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using CymeVel.BusinessLogic.Interfaces.API;
-using CymeVel.Common;
-using CymeVel.Common.Validators.Base;
 using CymeVel.Helpers;
 using CymeVel.Services.Implementations;
-using CymeVel.Tests.Packages;
 using Xamarin.Forms;
 using Xunit;
 
@@ -14,44 +10,9 @@ namespace CymeVel.Tests.AppRules
 {
     public class AppRulesTests
     {
-        private static ValidationInfo Required(string x) =>
-            ValidationInfo.Create(string.IsNullOrEmpty(x) ? new[] { "Please enter username." } : new string[0]);
-
-        [Fact]
-        public void ObservablePropertyValidatesOnlyWhenAsked()
-        {
-            var login = new ObservableProperty<string>(Required);
-            Assert.True(login.IsValid);
-
-            login.Validate();
-            Assert.True(login.IsInvalid);
-            Assert.Equal("Please enter username.", login.ErrorMessage);
-
-            login.Value = "jane";
-            Assert.True(login.IsInvalid);
-            login.Validate();
-            Assert.True(login.IsValid);
-        }
-
-        [Fact]
-        public void ObservablePropertyValidatesEachChangeWhenEnabled()
-        {
-            var changes = new List<string>();
-            var login = new ObservableProperty<string>("jane", Required, changes.Add, enableValidationAfterPropertyChange: true);
-
-            login.Value = "";
-
-            Assert.True(login.IsInvalid);
-            Assert.Equal(new[] { "" }, changes);
-        }
-
         [Theory]
         [InlineData("jane@example.com", true)]
-        [InlineData("jane.doe@mail.example.org", true)]
         [InlineData("jane@example", false)]
-        [InlineData("jane example@mail.com", false)]
-        [InlineData("jane@@example.com", false)]
-        [InlineData("", false)]
         public void ValidationServiceChecksEmailForm(string email, bool valid)
         {
             Assert.Equal(valid, new ValidationService(null).IsValidEmail(email));

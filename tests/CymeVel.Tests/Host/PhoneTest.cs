@@ -10,7 +10,6 @@ using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Interfaces;
 using CymeVel.Common;
 using CymeVel.Host;
-using CymeVel.Tests.Api;
 using GalaSoft.MvvmLight.Ioc;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.DependencyInjection;
@@ -40,14 +39,20 @@ namespace CymeVel.Tests.Host
 
         protected Store Server => app.Api.Services.GetRequiredService<Store>();
 
-        /// <summary>
-        /// Starts the app anew, as a new process would: the earlier app's hub connection closed, no saved
-        /// settings, a fresh container, no taps remembered by the double-tap guard, no listeners of
-        /// earlier apps on the hub's static events.
-        /// </summary>
+        /// <summary>Starts the app anew with no saved settings.</summary>
         protected string Start()
         {
             File.Delete(PropertiesStore.FilePath);
+            return Restart();
+        }
+
+        /// <summary>
+        /// Starts the app anew on the settings saved so far, as a new process would: the earlier app's
+        /// hub connection closed, a fresh container, no taps remembered by the double-tap guard, no
+        /// listeners of earlier apps on the hub's static events.
+        /// </summary>
+        protected string Restart()
+        {
             if (SimpleIoc.Default.IsRegistered<IChatHubService>())
             {
                 SimpleIoc.Default.GetInstance<IChatHubService>().Disconnect();
@@ -66,12 +71,18 @@ namespace CymeVel.Tests.Host
         protected string SignIn(string mail = "anna@cymevel.test")
         {
             Start();
+            var main = LogIn(mail);
+            Assert.Contains("== MainPage", main);
+            return main;
+        }
+
+        /// <summary>Logs in from the start page as the seeded member with this e-mail.</summary>
+        protected string LogIn(string mail)
+        {
             Tap("button (Log in)");
             Type("entry \"E-mail\"", mail);
             Type("entry \"Password\"", ApiFixture.Password);
-            var main = Tap("button (Log in)");
-            Assert.Contains("== MainPage", main);
-            return main;
+            return Tap("button (Log in)");
         }
 
         /// <summary>Waits until the app's chat hub is connected, as it is a moment after signing in.</summary>
@@ -89,17 +100,31 @@ namespace CymeVel.Tests.Host
 
         protected string Type(string entry, string text) => Do("type", entry, text);
 
+        /// <summary>Picks the item that shows this text from the picker's list.</summary>
+        protected string Pick(string picker, string item)
+        {
+            string screen = phone.Show();
+            var found = Find(screen, picker, "");
+            var index = Regex.Match(screen.Substring(found.Index + found.Length), @"^[^\n]*?(\d+)\) " + Regex.Escape(item) + "[;}]").Groups[1].Value;
+            return Do("pick", picker, index);
+        }
+
         /// <summary>
-        /// Finds the numbered element on the screen by what it is and what it shows (on its line or
-        /// the lines under it, up to the next number) and acts on it.
+        /// Finds the numbered element on the screen by what it is (or by the label on the line above
+        /// it) and what it shows (on its line or the lines under it, up to the next number) and acts on it.
         /// </summary>
         protected string Do(string verb, string element, string text, string shows = "")
         {
-            string screen = phone.Show();
-            var number = Regex.Match(screen, @"\[(\d+)\] " + Regex.Escape(element) + @"[^\[]*?" + Regex.Escape(shows));
-            Assert.True(number.Success, $"no {element} on{Environment.NewLine}{screen}");
+            var found = Find(phone.Show(), element, shows);
             step++;
-            return phone.Execute($"{verb} {number.Groups[1].Value} {text}");
+            return phone.Execute($"{verb} {found.Groups[1].Value}{found.Groups[2].Value} {text}");
+        }
+
+        private static Match Find(string screen, string element, string shows)
+        {
+            var found = Regex.Match(screen, $@"(?m)(?:\[(\d+)\] {Regex.Escape(element)}|^ *{Regex.Escape(element)}\r?\n *\[(\d+)\] )[^\[]*?{Regex.Escape(shows)}");
+            Assert.True(found.Success, $"no {element} on{Environment.NewLine}{screen}");
+            return found;
         }
     }
 }

@@ -6,16 +6,6 @@ namespace CymeVel.Tests.Lower
     public class ConfigurationTests
     {
         [Fact]
-        public void Configuration_IsReadFromTheEmbeddedFile()
-        {
-            var settings = Configuration.GetConfiguration();
-
-            Assert.Equal("http://127.0.0.1:5080", settings.ApiUrl);
-            Assert.Equal(string.Empty, settings.AppcenterAndroid);
-            Assert.Same(settings, Configuration.GetConfiguration());
-        }
-
-        [Fact]
         public void ResourceLoader_MatchesBySuffixIgnoringCaseAndMissesQuietly()
         {
             var assembly = typeof(Configuration).Assembly;

@@ -9,7 +9,6 @@ using CymeVel.BusinessLogic.API;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.Common;
 using CymeVel.Host;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
 using CymeVel.ViewModel;
 using GalaSoft.MvvmLight.Ioc;

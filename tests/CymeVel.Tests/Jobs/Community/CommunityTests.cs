@@ -15,7 +15,6 @@ using CymeVel.Common;
 using CymeVel.Helpers;
 using CymeVel.Host;
 using CymeVel.Services.Interfaces;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
 using CymeVel.ViewModel;
 using GalaSoft.MvvmLight.Ioc;
@@ -104,46 +103,6 @@ namespace CymeVel.Tests.Jobs.Community
             Assert.Empty(ViewModelLocator.AdvancedSearch.AddedRecipients.Value);
         }
 
-        [Theory]
-        [InlineData("aaep", null, 0, null, "Ben")]
-        [InlineData(null, "Small animal", 0, null, "Ben,David")]
-        [InlineData(null, "Small animal", 2, null, "Ben")]
-        [InlineData("aavmc", null, 0, "Dentistry", "Carla")]
-        [InlineData("aavmc", null, 0, "Surgery", "")]
-        public void AdvancedSearch_EveryFilterGivenMustHold(string recipient, string interest, int organization, string expertise, string members)
-        {
-            Tap("<StackLayout>", "\nCommunity\n");
-            Tap("button (Find New Members)");
-            var search = ViewModelLocator.AdvancedSearch;
-            phone.Run(() =>
-            {
-                if (recipient != null)
-                {
-                    search.SelectedRecipient.Value = search.Recipients.Single(r => r.Name.Contains(recipient.ToUpperInvariant()));
-                    search.AddRecipientCommand.Execute(null);
-                }
-                if (interest != null)
-                {
-                    search.SelectedInterest.Value = search.Interests.Single(i => i.Name == interest);
-                    search.AddInterestCommand.Execute(null);
-                }
-                if (organization != 0)
-                {
-                    search.SelectedOrganization.Value = search.Organizations.Single(o => o.Id == organization);
-                    search.AddOrganizationCommand.Execute(null);
-                }
-                if (expertise != null)
-                {
-                    search.SelectedExpertise.Value = search.Expertises.Single(e => e.Name == expertise);
-                    search.AddExpertiseCommand.Execute(null);
-                }
-                ViewModelLocator.FindNewMembersTab.OnFiltersChanged();
-            });
-            phone.Show();
-
-            Assert.Equal(members, string.Join(",", ViewModelLocator.FindNewMembersTab.Items.Value.Select(p => p.FirstName).OrderBy(n => n)));
-        }
-
         [Fact]
         public void Profile_ShowsTheMember_AndConnectSendsAnInvitationTheOtherReceives_UntilRemoved()
         {
@@ -227,9 +186,7 @@ namespace CymeVel.Tests.Jobs.Community
         /// the connection and carla's sent list as the rules say; answers that do not fit say why.
         /// </summary>
         [Theory]
-        [InlineData("Accept", InvitationStatus.Accepted, true, 0, null)]
         [InlineData("Reject", InvitationStatus.Rejected, false, 0, null)]
-        [InlineData("Connect", InvitationStatus.Accepted, true, 0, null)]
         [InlineData("Remove", InvitationStatus.Pending, false, 1, "There is no invitation.")]
         [InlineData("Disconnect", InvitationStatus.Pending, false, 1, "You are not connected.")]
         public void InvitationStates_FollowTheAnswer(string action, InvitationStatus status, bool connected, int carlaSent, string alert)

@@ -7,7 +7,6 @@ using CymeVel.BusinessLogic.API;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.Common;
 using CymeVel.Host;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
 using CymeVel.ViewModel;
 using GalaSoft.MvvmLight.Ioc;
@@ -192,13 +191,5 @@ namespace CymeVel.Tests.Jobs.Courses
             }
             return screen;
         }
-
-
-        private string Pick(string picker, string item)
-        {
-            var index = Regex.Match(phone.Show(), Regex.Escape(picker) + @"[^\n]*?(\d+)\) " + Regex.Escape(item) + "[;}]").Groups[1].Value;
-            return Do("pick", picker, index);
-        }
-
     }
 }

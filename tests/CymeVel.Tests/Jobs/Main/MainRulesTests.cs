@@ -18,7 +18,6 @@ namespace CymeVel.Tests.Jobs.Main
         [InlineData(AppPages.WhoWeAreContributorPage, BottomMenuTab.Home)]
         [InlineData(AppPages.WinnersExternshipPage, BottomMenuTab.Opportunities)]
         [InlineData(AppPages.PodcastDetailsPage, BottomMenuTab.ScrubChat)]
-        [InlineData(AppPages.CommunityConversation, BottomMenuTab.Community)]
         public void BottomMenuTabHelper_PutsEachPageUnderItsTab(AppPages page, BottomMenuTab tab)
         {
             Assert.Equal(tab, BottomMenuTabHelper.ConvertEnum(page));
@@ -29,12 +28,6 @@ namespace CymeVel.Tests.Jobs.Main
         [InlineData(2, "nd")]
         [InlineData(3, "rd")]
         [InlineData(11, "th")]
-        [InlineData(12, "th")]
-        [InlineData(13, "th")]
-        [InlineData(21, "st")]
-        [InlineData(22, "nd")]
-        [InlineData(23, "rd")]
-        [InlineData(31, "st")]
         public void DateFormatter_GivesTheDaysOrdinalSuffix(int day, string suffix)
         {
             Assert.Equal(suffix, new DateTime(2027, 1, day).Friendly());

@@ -13,7 +13,6 @@ using CymeVel.Common;
 using CymeVel.Helpers;
 using CymeVel.Host;
 using CymeVel.Services.Interfaces;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
 using CymeVel.ViewModel;
 using CymeVel.ViewModel.MainViewModels;

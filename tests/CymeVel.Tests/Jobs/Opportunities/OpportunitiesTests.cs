@@ -8,7 +8,6 @@ using CymeVel.BusinessLogic.Models.API.Opportunities.Output;
 using CymeVel.Common;
 using CymeVel.Host;
 using CymeVel.NetworkingService.Interfaces;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
 using CymeVel.ViewModel;
 using GalaSoft.MvvmLight.Ioc;

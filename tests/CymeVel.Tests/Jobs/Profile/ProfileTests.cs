@@ -1,17 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Text.RegularExpressions;
 using CymeVel.Api;
-using CymeVel.BusinessLogic.API.Base;
-using CymeVel.Common;
-using CymeVel.Host;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
-using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace CymeVel.Tests.Jobs.Profile
@@ -21,23 +11,13 @@ namespace CymeVel.Tests.Jobs.Profile
     /// the community opt-in. Each test starts the app anew and signs in; the clock steps a second
     /// per command, past the app's debouncer.
     /// </summary>
-    public class ProfileTests : IClassFixture<AppFixture>, IDisposable
+    public class ProfileTests : PhoneTest, IDisposable
     {
         private const string Mail = "anna@cymevel.test";
 
-        private readonly AppFixture app;
-        private readonly Func<DateTime> clock = SystemTime.Now;
-        private int step;
-        private Phone phone;
-
-        public ProfileTests(AppFixture app)
+        public ProfileTests(AppFixture app) : base(app)
         {
-            this.app = app;
-            SystemTime.Now = () => clock().AddSeconds(step);
-            ForgetDebouncedTaps();
         }
-
-        private Store Server => app.Api.Services.GetRequiredService<Store>();
 
         private UserRec Anna => Server.UserByMail(Mail);
 
@@ -61,12 +41,12 @@ namespace CymeVel.Tests.Jobs.Profile
             Type("City", "Cleveland");
             Pick("State", "Texas");
             Pick("Expertises", "Dentistry");
-            Tap("button (Add)", "", @"picker """": Dentistry .*\n");
+            Tap("button (Add)", "Surgery");
             Type("Job title", "Intern");
             Type("Company", "Zoo");
             Pick("Start year", "2024");
             Tap("button (Add job)");
-            Tap("switch", "", "Join the community\n");
+            Tap("Join the community");
 
             var profile = Tap("button (Save)");
 
@@ -170,61 +150,14 @@ namespace CymeVel.Tests.Jobs.Profile
 
         public void Dispose()
         {
-            SystemTime.Now = clock;
-            ForgetDebouncedTaps();
             Anna.Password = ApiFixture.Password;
-        }
-
-        /// <summary>
-        /// The debouncer keeps the (stepped) time of each tap for the whole process; forgetting them
-        /// keeps one test's clock from holding back the taps of the next.
-        /// </summary>
-        private static void ForgetDebouncedTaps() =>
-            ((Dictionary<string, DateTime>)typeof(EventDebouncer).GetField("LastRuns", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-
-        private string SignIn()
-        {
-            BaseAPIService.Url = app.Api.Url;
-            File.Delete(PropertiesStore.FilePath);
-            SimpleIoc.Default.Reset();
-            phone = new Phone();
-            phone.Start();
-            Tap("button (Log in)");
-            Type("E-mail", Mail);
-            Type("Password", ApiFixture.Password);
-            return Tap("button (Log in)");
         }
 
         private string OpenMyProfile()
         {
-            Assert.Contains("== MainPage", SignIn());
+            SignIn();
             Tap("button (Menu)");
             return Tap("button (My profile)");
-        }
-
-        private string Tap(string element, string shows = "", string after = "") => Do("tap", after + @"\[(\d+)\] " + Regex.Escape(element) + @"[^\[]*?" + Regex.Escape(shows), null);
-
-        /// <summary>Types into the entry that the label names (or whose placeholder it is).</summary>
-        private string Type(string label, string text) =>
-            Do("type", $@"(?:{Regex.Escape(label)}\n\[(\d+)\] entry|\[(\d+)\] entry ""{Regex.Escape(label)}"")", text);
-
-        /// <summary>Picks the item in the picker under the label.</summary>
-        private string Pick(string label, string item)
-        {
-            var picker = Regex.Escape(label) + @"\n\[(\d+)\] picker";
-            var index = Regex.Match(phone.Show(), picker + @".*?(\d+)\) " + Regex.Escape(item) + "[;}]").Groups[2].Value;
-            return Do("pick", picker, index);
-        }
-
-        /// <summary>Finds the numbered element by the pattern (its number is the first group that matched) and acts on it.</summary>
-        private string Do(string verb, string pattern, string text)
-        {
-            string screen = phone.Show();
-            var match = Regex.Match(screen, pattern);
-            var number = match.Groups.Cast<Group>().Skip(1).FirstOrDefault(g => g.Success);
-            Assert.True(number != null, $"no {pattern} on{Environment.NewLine}{screen}");
-            step++;
-            return phone.Execute($"{verb} {number.Value} {text}".TrimEnd());
         }
     }
 }

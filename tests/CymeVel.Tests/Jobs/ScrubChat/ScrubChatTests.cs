@@ -7,7 +7,6 @@ using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Models.Common;
 using CymeVel.Common;
 using CymeVel.Host;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
 using CymeVel.ViewModel;
 using GalaSoft.MvvmLight.Ioc;

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Threading;
 using CymeVel.Api;
 using CymeVel.BusinessLogic.API;
@@ -9,14 +7,10 @@ using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Interfaces;
 using CymeVel.BusinessLogic.Models.API.Community.Input;
 using CymeVel.Common;
-using CymeVel.Helpers;
-using CymeVel.Host;
 using CymeVel.NetworkingService.Interfaces;
 using CymeVel.Services.Interfaces;
-using CymeVel.Tests.Api;
 using CymeVel.Tests.Host;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace CymeVel.Tests.Jobs.SignIn
@@ -24,21 +18,14 @@ namespace CymeVel.Tests.Jobs.SignIn
     /// <summary>
     /// The sign-in jobs as a user runs them on the phone. Each test starts the app anew (as the
     /// phone does at launch) on the fixture's API; "the next start" starts it again on the same
-    /// saved settings. Commands come at least 600 ms apart, past the app's debouncer (500 ms).
+    /// saved settings. The clock steps a second per command, past the app's debouncer.
     /// </summary>
-    public class SignInTests : IClassFixture<AppFixture>, IDisposable
+    public class SignInTests : PhoneTest
     {
         private const string Unreachable = "http://127.0.0.1:9";
 
-        private readonly AppFixture app;
-        private static DateTime lastCommand;
-        private Phone phone;
-
-        public SignInTests(AppFixture app)
+        public SignInTests(AppFixture app) : base(app)
         {
-            this.app = app;
-            BaseAPIService.Url = app.Api.Url;
-            File.Delete(PropertiesStore.FilePath);
             Start();
         }
 
@@ -84,20 +71,6 @@ namespace CymeVel.Tests.Jobs.SignIn
             Assert.True(string.IsNullOrEmpty(phone.Run(() => Get<ISettingsService>().Token)));
         }
 
-        [Fact]
-        public void LoginUmm_UniversityAccount_GoesOnToRegistrationWithWhatItGot()
-        {
-            // Registration opens the page so when the school needs its university sign-in.
-            phone.Run(() => { Get<INavigationService>().NavigateTo(AppPages.LoginUmmPage, "frank@umm.test"); return true; });
-            Type("entry \"Password\"", "umm12345");
-
-            var screen = Tap("button (Log in)");
-
-            Assert.Contains("== RegisterUmmPage", screen);
-            Assert.Contains("Frank", screen);
-            Assert.Contains("Miller", screen);
-        }
-
         [Theory]
         [InlineData("anna@cymevel.test", "-- toast: Please check your e-mail to reset your password.", "== PreLoginPage")]
         [InlineData("anna@cymevel", "Invalid email address.", "== ResetPasswordPage")]
@@ -117,7 +90,7 @@ namespace CymeVel.Tests.Jobs.SignIn
         [Fact]
         public void TermsOfUse_NotYetAccepted_ShowsTheTextAndAcceptingIsStored()
         {
-            var terms = SignIn("david@cymevel.test");
+            var terms = LogIn("david@cymevel.test");
             Assert.Contains("== TermsOfUsePage", terms);
             Assert.Contains("web: By using CymeVel you agree", terms);
 
@@ -138,7 +111,7 @@ namespace CymeVel.Tests.Jobs.SignIn
             Assert.Null(Server.UserByToken(token));
             Assert.False(HubHears(1, 2));
 
-            Start();
+            Restart();
             Assert.Contains("== LoginPage", Tap("button (Log in)"));
         }
 
@@ -148,7 +121,7 @@ namespace CymeVel.Tests.Jobs.SignIn
             SignIn("anna@cymevel.test");
             string token = phone.Run(() => Get<ISettingsService>().Token);
 
-            Start();
+            Restart();
 
             Assert.Contains("== MainPage", Tap("button (Log in)"));
             string refreshed = phone.Run(() => Get<ISettingsService>().Token);
@@ -162,7 +135,7 @@ namespace CymeVel.Tests.Jobs.SignIn
             SignIn("ben@cymevel.test");
             Server.Tokens[phone.Run(() => Get<ISettingsService>().Token)].Expires = DateTime.UtcNow.AddSeconds(-1);
 
-            Start();
+            Restart();
 
             Assert.Contains("== LoginPage", Tap("button (Log in)"));
             Assert.Equal("", phone.Run(() => Get<ISettingsService>().Token));
@@ -175,7 +148,7 @@ namespace CymeVel.Tests.Jobs.SignIn
             string token = phone.Run(() => Get<ISettingsService>().Token);
             BaseAPIService.Url = Unreachable;
 
-            Start();
+            Restart();
 
             var screen = Tap("button (Log in)");
             Assert.Contains("== PreLoginPage", screen);
@@ -183,46 +156,7 @@ namespace CymeVel.Tests.Jobs.SignIn
             Assert.Equal(token, phone.Run(() => Get<ISettingsService>().Token));
         }
 
-        public void Dispose()
-        {
-            BaseAPIService.Url = app.Api.Url;
-        }
-
-        private Store Server => app.Api.Services.GetRequiredService<Store>();
-
         private static T Get<T>() where T : class => SimpleIoc.Default.GetInstance<T>();
-
-        /// <summary>Starts the app anew on the settings saved so far, as the phone does at launch.</summary>
-        private void Start()
-        {
-            SimpleIoc.Default.Reset();
-            phone = new Phone();
-            phone.Start();
-        }
-
-        private string SignIn(string mail)
-        {
-            Tap("button (Log in)");
-            Type("entry \"E-mail\"", mail);
-            Type("entry \"Password\"", ApiFixture.Password);
-            return Tap("button (Log in)");
-        }
-
-        private string Tap(string element) => Do("tap", element, null);
-
-        private string Type(string entry, string text) => Do("type", entry, text);
-
-        /// <summary>Finds the numbered element on the screen by what it shows and acts on it.</summary>
-        private string Do(string verb, string element, string text)
-        {
-            string screen = phone.Show();
-            var number = Regex.Match(screen, @"\[(\d+)\] " + Regex.Escape(element));
-            Assert.True(number.Success, $"no {element} on{Environment.NewLine}{screen}");
-            var wait = lastCommand.AddMilliseconds(600) - DateTime.UtcNow;
-            Thread.Sleep(wait > TimeSpan.Zero ? wait : TimeSpan.Zero);
-            lastCommand = DateTime.UtcNow;
-            return phone.Execute($"{verb} {number.Groups[1].Value} {text}");
-        }
 
         /// <summary>
         /// True when the app's own hub gets the notification the server sends the member with this

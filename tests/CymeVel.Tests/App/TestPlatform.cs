@@ -3,7 +3,7 @@ using System.Reflection;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
-namespace CymeVel.Tests.Packages
+namespace CymeVel.Tests.AppRules
 {
     // Views need a Xamarin.Forms platform; where no test has set one yet, this least one serves.
     public class TestPlatform : DispatchProxy

@@ -5,19 +5,15 @@ using CymeVel.BusinessLogic.API;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.NetworkingService;
 using Microsoft.AspNetCore.Builder;
-using Xunit;
 
-namespace CymeVel.Tests.Api
+namespace CymeVel.Tests.Host
 {
     /// <summary>
     /// Starts stubs/Api in-process on a free loopback port, freshly seeded, and points the app's
-    /// services at it. Test classes that talk to it join the "Api" collection (they run one after
-    /// another, since BaseAPIService.Url is shared) and take this as their class fixture.
+    /// services at it.
     /// </summary>
     public sealed class ApiFixture : IDisposable
     {
-        public const string Collection = "Api";
-
         private readonly WebApplication app;
 
         public ApiFixture()
@@ -53,10 +49,5 @@ namespace CymeVel.Tests.Api
         {
             app.StopAsync().Wait();
         }
-    }
-
-    [CollectionDefinition(ApiFixture.Collection, DisableParallelization = true)]
-    public class ApiCollection
-    {
     }
 }
