@@ -3,7 +3,7 @@ using Xunit;
 
 namespace CymeVel.Tests.Lower
 {
-    public class ConfigurationTests
+    public class ResourceLoaderTests
     {
         [Fact]
         public void ResourceLoader_MatchesBySuffixIgnoringCaseAndMissesQuietly()
