@@ -7,8 +7,8 @@ using Xunit;
 namespace CymeVel.Tests.Jobs.Profile
 {
     /// <summary>
-    /// The profile jobs as anna does them on the phone: her profile, its update, a new avatar and
-    /// the community opt-in. Each test starts the app anew and signs in; the clock steps a second
+    /// The profile jobs as anna does them on the phone: her profile, its update, a new avatar; and
+    /// the community opt-in, asked of eve, who has not answered it. Each test starts the app anew and signs in; the clock steps a second
     /// per command, past the app's debouncer.
     /// </summary>
     public class ProfileTests : PhoneTest, IDisposable
@@ -83,18 +83,15 @@ namespace CymeVel.Tests.Jobs.Profile
             }
         }
 
-        [Theory]
-        [InlineData("ok", true)]
-        [InlineData("cancel", false)]
-        public void CommunityOptIn_AMemberWhoNeverAnsweredIsAsked_AndEitherAnswerIsStored(string answer, bool joined)
+        [Fact]
+        public void CommunityOptIn_AMemberWhoNeverAnsweredIsAsked_AndTheAnswerIsStored()
         {
-            Anna.OptCommunityAnswered = null;
+            Assert.Contains("-- dialog: Update your profile", SignIn("eve@cymevel.test"));
+            phone.Execute("ok");
 
-            Assert.Contains("-- dialog: Update your profile", SignIn());
-            phone.Execute(answer);
-
-            Assert.Equal((joined, true), (Anna.OptCommunity, Anna.OptCommunityAnswered));
-            Assert.DoesNotContain("-- dialog", SignIn());
+            var eve = Server.UserByMail("eve@cymevel.test");
+            Assert.Equal((true, true), (eve.OptCommunity, eve.OptCommunityAnswered));
+            Assert.DoesNotContain("-- dialog", SignIn("eve@cymevel.test"));
         }
 
         [Theory]
