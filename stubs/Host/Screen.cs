@@ -1,7 +1,9 @@
 // Stand-in for the phone's screen and touch: instead of drawing, the page on top is printed as
 // text (labels, entries, pickers, switches, buttons, tappable views, list items through their
-// templates, web views with their page's title and links), each actionable element numbered,
-// and the numbered elements are tapped, typed into or picked from by command.
+// templates, web views with their page's title, form fields, submit buttons and links), each
+// actionable element numbered (a disabled one marked so, and taking no input), and the numbered
+// elements are tapped, typed into (an entry focused meanwhile, as a touch focuses it) or picked from
+// by command.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,7 +65,7 @@ namespace CymeVel.Host
         /// <summary>Runs the numbered element's action with the argument (text typed, index picked).</summary>
         public bool Act(int number, string argument)
         {
-            if (number < 1 || number > actions.Count)
+            if (number < 1 || number > actions.Count || actions[number - 1] == null)
             {
                 return false;
             }
@@ -76,10 +78,10 @@ namespace CymeVel.Host
             text.Append(' ', 2 * indent).AppendLine(line);
         }
 
-        private void Actionable(int indent, string line, Action<string> action)
+        private void Actionable(int indent, string line, Action<string> action, VisualElement element)
         {
-            actions.Add(action);
-            Line(indent, $"[{actions.Count}] {line}");
+            actions.Add(element.IsEnabled ? action : null);
+            Line(indent, $"[{actions.Count}] {line}{(element.IsEnabled ? string.Empty : " (disabled)")}");
         }
 
         private void HiddenMedia(Element element)
@@ -108,7 +110,7 @@ namespace CymeVel.Host
                 var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
                 if (tap != null)
                 {
-                    Actionable(indent, $"<{view.GetType().Name}> {FirstText(view)}", _ => tap.SendTapped(view));
+                    Actionable(indent, $"<{view.GetType().Name}> {FirstText(view)}", _ => tap.SendTapped(view), view);
                     if (view is Label)
                     {
                         return;
@@ -127,37 +129,37 @@ namespace CymeVel.Host
                     return;
                 case Entry entry:
                     Actionable(indent, $"entry \"{entry.Placeholder}\": {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}",
-                        value => { if (value == null) entry.SendCompleted(); else entry.Text = value; });
+                        value => { if (value == null) entry.SendCompleted(); else Type(entry, value); }, entry);
                     return;
                 case Editor editor:
-                    Actionable(indent, $"editor \"{editor.Placeholder}\": {editor.Text}", value => editor.Text = value ?? editor.Text);
+                    Actionable(indent, $"editor \"{editor.Placeholder}\": {editor.Text}", value => editor.Text = value ?? editor.Text, editor);
                     return;
                 case SearchBar search:
                     Actionable(indent, $"search \"{search.Placeholder}\": {search.Text}",
-                        value => { if (value == null) search.OnSearchButtonPressed(); else search.Text = value; });
+                        value => { if (value == null) search.OnSearchButtonPressed(); else search.Text = value; }, search);
                     return;
                 case Button button:
-                    Actionable(indent, $"button ({button.Text ?? button.ImageSource?.ToString()})", _ => ((IButtonController)button).SendClicked());
+                    Actionable(indent, $"button ({button.Text ?? button.ImageSource?.ToString()})", _ => ((IButtonController)button).SendClicked(), button);
                     return;
                 case ImageButton imageButton:
-                    Actionable(indent, $"button ({imageButton.Source})", _ => ((IButtonController)imageButton).SendClicked());
+                    Actionable(indent, $"button ({imageButton.Source})", _ => ((IButtonController)imageButton).SendClicked(), imageButton);
                     return;
                 case Picker picker:
                     var items = string.Join("; ", picker.Items.Select((item, i) => $"{i}) {item}"));
                     Actionable(indent, $"picker \"{picker.Title}\": {(picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : string.Empty)}   {{{items}}}",
-                        value => picker.SelectedIndex = int.Parse(value));
+                        value => picker.SelectedIndex = int.Parse(value), picker);
                     return;
                 case DatePicker datePicker:
-                    Actionable(indent, $"date: {datePicker.Date:yyyy-MM-dd}", value => datePicker.Date = DateTime.Parse(value));
+                    Actionable(indent, $"date: {datePicker.Date:yyyy-MM-dd}", value => datePicker.Date = DateTime.Parse(value), datePicker);
                     return;
                 case Switch toggle:
-                    Actionable(indent, $"switch [{(toggle.IsToggled ? "x" : " ")}]", _ => toggle.IsToggled = !toggle.IsToggled);
+                    Actionable(indent, $"switch [{(toggle.IsToggled ? "x" : " ")}]", _ => toggle.IsToggled = !toggle.IsToggled, toggle);
                     return;
                 case CheckBox checkBox:
-                    Actionable(indent, $"check [{(checkBox.IsChecked ? "x" : " ")}]", _ => checkBox.IsChecked = !checkBox.IsChecked);
+                    Actionable(indent, $"check [{(checkBox.IsChecked ? "x" : " ")}]", _ => checkBox.IsChecked = !checkBox.IsChecked, checkBox);
                     return;
                 case Slider slider:
-                    Actionable(indent, $"slider {slider.Value:0.##} of {slider.Maximum:0.##}", value => slider.Value = double.Parse(value));
+                    Actionable(indent, $"slider {slider.Value:0.##} of {slider.Maximum:0.##}", value => slider.Value = double.Parse(value), slider);
                     return;
                 case Image image:
                     var source = FirstText(image);
@@ -173,9 +175,19 @@ namespace CymeVel.Host
                 case WebView web:
                     var shownPage = WebPages.Of(web);
                     Line(indent, $"web: {(web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html}{(string.IsNullOrEmpty(shownPage?.Title) ? string.Empty : " - " + shownPage.Title)}");
+                    foreach (var form in (web.IsEnabled ? shownPage?.Forms : null) ?? Enumerable.Empty<WebForm>())
+                    {
+                        foreach (var field in form.Fields)
+                        {
+                            var options = string.Join("; ", field.Options.Select((option, i) => $"{i}) {option.Key}"));
+                            Actionable(indent + 1, field.Kind == "select" ? $"select \"{field.Name}\": {field.Options.FirstOrDefault(option => option.Value == field.Value).Key}   {{{options}}}" : $"{field.Kind} \"{field.Name}\": {field.Value}",
+                                value => field.Value = field.Kind == "select" ? field.Options[int.Parse(value)].Value : value ?? field.Value, web);
+                        }
+                        Actionable(indent + 1, $"button ({form.Submit})", _ => WebPages.Submit(web, form), web);
+                    }
                     foreach (var link in (web.IsEnabled ? shownPage?.Links : null) ?? Enumerable.Empty<KeyValuePair<string, string>>())
                     {
-                        Actionable(indent + 1, $"link: {link.Key} ({link.Value})", _ => WebPages.Follow(web, link.Value));
+                        Actionable(indent + 1, $"link: {link.Key} ({link.Value})", _ => WebPages.Follow(web, link.Value), web);
                     }
                     return;
                 case ListView list:
@@ -222,7 +234,7 @@ namespace CymeVel.Host
         {
             if (tapped != null)
             {
-                Actionable(indent, $"item: {CellText(cell)}", _ => tapped(cell));
+                Actionable(indent, $"item: {CellText(cell)}", _ => tapped(cell), list);
             }
             if (cell is ViewCell viewCell && viewCell.View != null)
             {
@@ -261,13 +273,21 @@ namespace CymeVel.Host
                 }
                 content.BindingContext = item;
                 content.Parent = itemsView;
-                Actionable(indent + 1, $"item: {FirstText(content)}", _ => Select(itemsView, item));
+                Actionable(indent + 1, $"item: {FirstText(content)}", _ => Select(itemsView, item), itemsView);
                 Walk(content, indent + 2);
             }
             if (source.Count > 0 && itemsView.RemainingItemsThreshold >= 0)
             {
                 itemsView.SendRemainingItemsThresholdReached();
             }
+        }
+
+        /// <summary>Typing into an entry: the user touches it (its renderer reports the focus), types, and leaves it for the next field.</summary>
+        private static void Type(Entry entry, string text)
+        {
+            ((IElementController)entry).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+            entry.Text = text;
+            ((IElementController)entry).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
         }
 
         private static void Select(ItemsView itemsView, object item)

@@ -1,7 +1,8 @@
 // Stand-in for the phone's web view (the browser behind a Xamarin.Forms WebView): it loads the
 // view's source over HTTP, following redirects and keeping cookies, raises Navigating (which the
 // app may cancel) and Navigated as the phone's web view does, and keeps the loaded page's address,
-// title and links, so the screen can print them and a tap can follow a link.
+// title, links and forms (input, select, textarea, submit button), so the screen can print them, a
+// tap can follow a link and a filled-in form can be sent as the browser sends it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,33 @@ namespace CymeVel.Host
         public string Title { get; set; }
 
         public List<KeyValuePair<string, string>> Links { get; } = new List<KeyValuePair<string, string>>();
+
+        public List<WebForm> Forms { get; } = new List<WebForm>();
+    }
+
+    public class WebForm
+    {
+        public string Method { get; set; }
+
+        public string Action { get; set; }
+
+        /// <summary>The submit button's text.</summary>
+        public string Submit { get; set; }
+
+        public List<WebField> Fields { get; } = new List<WebField>();
+    }
+
+    public class WebField
+    {
+        /// <summary>input, select or textarea.</summary>
+        public string Kind { get; set; }
+
+        public string Name { get; set; }
+
+        public string Value { get; set; }
+
+        /// <summary>A select's options: text and value.</summary>
+        public List<KeyValuePair<string, string>> Options { get; } = new List<KeyValuePair<string, string>>();
     }
 
     public static class WebPages
@@ -48,13 +76,27 @@ namespace CymeVel.Host
             return started;
         }
 
-        /// <summary>A tap on a link: the web view asks the app first, then opens the address.</summary>
-        public static void Follow(WebView web, string href)
+        /// <summary>A tap on a link (or a posted form, with its fields): the web view asks the app first, then opens the address.</summary>
+        public static void Follow(WebView web, string href, HttpContent form = null)
         {
             var at = Of(web)?.Url;
             if (at != null ? Uri.TryCreate(new Uri(at), href, out var url) : Uri.TryCreate(href, UriKind.Absolute, out url))
             {
-                Navigate(web, url.ToString());
+                Navigate(web, url.ToString(), form);
+            }
+        }
+
+        /// <summary>A tap on a form's submit button: its fields, url-encoded, go to its action by its method.</summary>
+        public static void Submit(WebView web, WebForm form)
+        {
+            var fields = new FormUrlEncodedContent(form.Fields.Select(field => new KeyValuePair<string, string>(field.Name, field.Value)));
+            if (string.Equals(form.Method, "post", StringComparison.OrdinalIgnoreCase))
+            {
+                Follow(web, form.Action, fields);
+            }
+            else
+            {
+                Follow(web, form.Action.Split('?')[0] + "?" + fields.ReadAsStringAsync().GetAwaiter().GetResult());
             }
         }
 
@@ -73,7 +115,7 @@ namespace CymeVel.Host
             }
         }
 
-        private static void Navigate(WebView web, string url)
+        private static void Navigate(WebView web, string url, HttpContent form = null)
         {
             var controller = (IWebViewController)web;
             for (var hop = 0; hop < 10; hop++)
@@ -85,7 +127,10 @@ namespace CymeVel.Host
                 {
                     return;
                 }
-                using (var response = Client.Send(new HttpRequestMessage(HttpMethod.Get, url)))
+                // A form is posted once; its redirects are followed with GET, as a browser does.
+                var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url) { Content = form };
+                form = null;
+                using (var response = Client.Send(request))
                 {
                     if (response.Headers.Location != null)
                     {
@@ -107,8 +152,33 @@ namespace CymeVel.Host
             page.Title = WebUtility.HtmlDecode(Regex.Match(html ?? string.Empty, "<title>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Groups[1].Value.Trim());
             foreach (Match link in Regex.Matches(html ?? string.Empty, "<a [^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
-                page.Links.Add(new KeyValuePair<string, string>(WebUtility.HtmlDecode(Regex.Replace(link.Groups[2].Value, "<[^>]*>", string.Empty).Trim()), WebUtility.HtmlDecode(link.Groups[1].Value)));
+                page.Links.Add(new KeyValuePair<string, string>(Text(link.Groups[2].Value), WebUtility.HtmlDecode(link.Groups[1].Value)));
+            }
+            foreach (Match form in Regex.Matches(html ?? string.Empty, "<form ([^>]*)>(.*?)</form>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            {
+                var webForm = new WebForm { Method = Attribute(form.Groups[1].Value, "method"), Action = Attribute(form.Groups[1].Value, "action") ?? string.Empty,
+                    Submit = Text(Regex.Match(form.Groups[2].Value, "<button [^>]*>(.*?)</button>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Groups[1].Value) };
+                foreach (Match field in Regex.Matches(form.Groups[2].Value, "<(input|select|textarea) ([^>]*)>(?:(.*?)</\\1>)?", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+                {
+                    var webField = new WebField { Kind = field.Groups[1].Value.ToLowerInvariant(), Name = Attribute(field.Groups[2].Value, "name") };
+                    foreach (Match option in Regex.Matches(field.Groups[3].Value, "<option [^>]*value=\"([^\"]*)\"[^>]*>(.*?)</option>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+                    {
+                        webField.Options.Add(new KeyValuePair<string, string>(Text(option.Groups[2].Value), WebUtility.HtmlDecode(option.Groups[1].Value)));
+                    }
+                    // A select starts on its first option, a text area on its content.
+                    webField.Value = Attribute(field.Groups[2].Value, "value") ?? webField.Options.FirstOrDefault().Value ?? (webField.Kind == "textarea" ? WebUtility.HtmlDecode(field.Groups[3].Value) : string.Empty);
+                    webForm.Fields.Add(webField);
+                }
+                page.Forms.Add(webForm);
             }
         }
+
+        private static string Attribute(string attributes, string name)
+        {
+            var value = Regex.Match(attributes, $"\\b{name}=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return value.Success ? WebUtility.HtmlDecode(value.Groups[1].Value) : null;
+        }
+
+        private static string Text(string html) => WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty).Trim());
     }
 }

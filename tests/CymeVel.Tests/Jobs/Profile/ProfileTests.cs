@@ -128,7 +128,9 @@ namespace CymeVel.Tests.Jobs.Profile
             var before = (Anna.City, Anna.FirstName, Anna.Email);
             Tap("button (Edit)");
             Type("City", "Akron");
-            Type(field, value);
+            // Touching the e-mail entry warns first that the login e-mail changes; the warning is dismissed.
+            Assert.Equal(field == "E-mail", Type(field, value).Contains("This change will update your login email."));
+            phone.Execute("ok");
 
             var screen = Tap("button (Save)");
 
