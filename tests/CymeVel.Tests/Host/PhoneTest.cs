@@ -96,6 +96,18 @@ namespace CymeVel.Tests.Host
             }
         }
 
+        /// <summary>Shows the screen again until it passes the check (media plays on in real time).</summary>
+        protected string ShowWhen(Func<string, bool> check)
+        {
+            var screen = phone.Show();
+            for (int i = 0; i < 50 && !check(screen); i++)
+            {
+                Thread.Sleep(100);
+                screen = phone.Show();
+            }
+            return screen;
+        }
+
         protected string Tap(string element, string shows = "") => Do("tap", element, null, shows);
 
         protected string Type(string entry, string text) => Do("type", entry, text);

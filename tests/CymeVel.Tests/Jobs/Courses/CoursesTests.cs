@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Threading;
 using CymeVel.Api;
 using CymeVel.BusinessLogic.API;
 using CymeVel.BusinessLogic.API.Base;
@@ -178,18 +177,6 @@ namespace CymeVel.Tests.Jobs.Courses
             Tap("<Label> All courses");
             Tap("<StackLayout> " + category);
             Assert.Contains("== CourseDetailsModulesPage", Tap("<Grid>", course));
-        }
-
-        /// <summary>Shows the screen again until it passes the check (the video plays on in real time).</summary>
-        private string ShowWhen(Func<string, bool> check)
-        {
-            var screen = phone.Show();
-            for (int i = 0; i < 50 && !check(screen); i++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Show();
-            }
-            return screen;
         }
     }
 }

@@ -38,7 +38,7 @@ namespace CymeVel.Tests.Jobs.Register
 
             Assert.Contains("== TermsOfUsePage", terms);
             Assert.Contains("-- toast: User created.", terms);
-            Assert.Equal("PreLoginPage TermsOfUsePage", phone.Run(() => string.Join(" ", phone.App.MainPage.Navigation.NavigationStack.Select(p => p.GetType().Name))));
+            Assert.Equal("PreLoginPage TermsOfUsePage", Stack());
             var me = phone.Run(() => SimpleIoc.Default.GetInstance<IProfileService>().GetProfile());
             Assert.Equal(new object[] { "Ivy", "Valley Vet School", "ivy@school.edu", "Veterinarian", Year - 1, "Exotics", "Shelter medicine" },
                 new object[] { me.FirstName, me.BasicInfo.School, me.BasicInfo.SchoolMail, me.BasicInfo.EducationalLevel, me.BasicInfo.GraduationYear, me.AdditionalInfo.PrimaryInterest, me.AdditionalInfo.OtherInterests.Single() });
@@ -73,7 +73,7 @@ namespace CymeVel.Tests.Jobs.Register
 
             Tap(button);
 
-            Assert.Equal(stack, phone.Run(() => string.Join(" ", phone.App.MainPage.Navigation.NavigationStack.Select(p => p.GetType().Name))));
+            Assert.Equal(stack, Stack());
         }
 
         [Theory]
@@ -140,5 +140,8 @@ namespace CymeVel.Tests.Jobs.Register
             Pick("Graduation year", year);
             Pick("Primary interest", "Equine");
         }
+
+        /// <summary>The names of the pages on the navigation stack, the root first.</summary>
+        private string Stack() => phone.Run(() => string.Join(" ", phone.App.MainPage.Navigation.NavigationStack.Select(p => p.GetType().Name)));
     }
 }

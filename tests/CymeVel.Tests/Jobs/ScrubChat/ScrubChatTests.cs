@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Models.Common;
 using CymeVel.Common;
@@ -116,19 +115,5 @@ namespace CymeVel.Tests.Jobs.ScrubChat
             phone.Run(() => details.OnParameterArrived(new PodcastDetailsParameter { SeasonNumber = season, EpisodeNumber = episode }));
             return details;
         }
-
-        /// <summary>Shows the screen again until it passes the check (the episode plays on in real time).</summary>
-        private string ShowWhen(Func<string, bool> check)
-        {
-            var screen = phone.Show();
-            for (int i = 0; i < 50 && !check(screen); i++)
-            {
-                Thread.Sleep(100);
-                screen = phone.Show();
-            }
-            return screen;
-        }
-
-
     }
 }
