@@ -517,7 +517,7 @@ namespace CymeVel.Api
             return new
             {
                 id = user.Id,
-                fistName = user.FirstName,
+                firstName = user.FirstName,
                 lastName = user.LastName,
                 mail = own || user.AllowOthersToMail ? user.Email : null,
                 completeness = filled.Count(f => f) * 100 / filled.Count,

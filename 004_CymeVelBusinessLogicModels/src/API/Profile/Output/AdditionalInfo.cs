@@ -46,8 +46,8 @@ namespace CymeVel.BusinessLogic.Models.API.Profile.Output
                     tempInterests.Add(PrimaryInterest);
                 }
 
-                // Add the other interests
-                tempInterests.AddRange(OtherInterests);
+                // Add the other interests, when the payload has them
+                tempInterests.AddRange(OtherInterests ?? new List<string>());
 
                 // Return
                 return tempInterests;
@@ -63,7 +63,7 @@ namespace CymeVel.BusinessLogic.Models.API.Profile.Output
         /// <summary>
         /// The user job descriptions
         /// </summary>
-        public IList<string> JobDescriptions => Jobs.Select(x => x.Description).ToList();
+        public IList<string> JobDescriptions => (Jobs ?? new List<Job>()).Select(x => x.Description).ToList();
 
         /// <summary>
         /// The user jobs

@@ -37,7 +37,7 @@ namespace CymeVel.BusinessLogic.Models.API.Profile.Output
         /// <summary>
         /// The user first name
         /// </summary>
-        [JsonProperty(PropertyName = "fistName")]
+        [JsonProperty(PropertyName = "firstName")]
         public string FirstName { get; set; }
 
         /// <summary>
