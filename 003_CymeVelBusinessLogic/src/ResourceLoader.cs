@@ -26,12 +26,11 @@ namespace CymeVel.BusinessLogic
         }
 
         /// <summary>
-        /// Returns null for a missing resource, otherwise the full content as a byte array. The
-        /// source stream is not disposed here.
+        /// Returns null for a missing resource, otherwise the full content as a byte array.
         /// </summary>
         public static byte[] GetEmbeddedResourceBytes(Assembly assembly, string resourceFileName)
         {
-            var stm = GetEmbeddedResourceStream(assembly, resourceFileName);
+            using var stm = GetEmbeddedResourceStream(assembly, resourceFileName);
             if (stm == null)
             {
                 return null;

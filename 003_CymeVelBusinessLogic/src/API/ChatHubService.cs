@@ -59,8 +59,10 @@ namespace CymeVel.BusinessLogic.API
                 hubConnection.On(CheckoutNotificationsEventName, OnCheckoutNotifications);
 
                 // The connection is started in the background without awaiting, so this returns
-                // before the hub is connected and start failures are not observed here.
-                Task.Run(async () => { await hubConnection.StartAsync();});
+                // before the hub is connected and start failures are not observed here. The task
+                // starts this connection, even if the field is replaced or cleared meanwhile.
+                var connection = hubConnection;
+                Task.Run(async () => { await connection.StartAsync();});
             }
             catch (Exception)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.BusinessLogic.Models.API.Chat.Input;
@@ -44,9 +45,7 @@ namespace CymeVel.BusinessLogic.API
 
         public ApiListResponse<ApiChatConversationResponse> GetConversations(string searchPhrase, int skip, int take)
         {
-            // The search phrase is inserted without URL encoding, so reserved characters such as &
-            // change the query.
-            return networkClient.Get<ApiListResponse<ApiChatConversationResponse>>($"{BaseUrl}/api2/mobile/chat/conversations/search?searchPhrase={searchPhrase}&skip={skip}&take={take}");
+            return networkClient.Get<ApiListResponse<ApiChatConversationResponse>>($"{BaseUrl}/api2/mobile/chat/conversations/search?searchPhrase={WebUtility.UrlEncode(searchPhrase)}&skip={skip}&take={take}");
         }
 
         public SuccessFailResponse<Guid> GetConversationIdByUsers(ApiChatConversationByUsersRequest model)

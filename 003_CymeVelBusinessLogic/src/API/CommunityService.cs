@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.BusinessLogic.Models.API.Community.Input;
@@ -29,13 +30,12 @@ namespace CymeVel.BusinessLogic.API
         }
 
         /// <summary>
-        /// Uses POST with all parameters in the query string and no body. The query text is not URL
-        /// encoded.
+        /// Uses POST with all parameters in the query string and no body.
         /// </summary>
         public UserList SearchMyCommunity(int skip, int take, string query = "", SearchType searchType = SearchType.Name)
         {
             return networkClient
-                .Post<UserList>($"{BaseUrl}/api2/mobile/users/connected?openSearchText={query}&sort={(int)searchType}&skip={skip}&take={take}");
+                .Post<UserList>($"{BaseUrl}/api2/mobile/users/connected?openSearchText={WebUtility.UrlEncode(query)}&sort={(int)searchType}&skip={skip}&take={take}");
         }
 
         public IList<CommunityEntry> GetCommunityList()
@@ -50,7 +50,7 @@ namespace CymeVel.BusinessLogic.API
         public UserList SearchUsers(int skip, int take, AdvSearchOptions options, string query = "", SearchType searchType = SearchType.Name)
         {
             return networkClient
-                .Post<AdvSearchOptions, UserList>($"{BaseUrl}/api2/mobile/community/users/search?openSearchText={query}&sort={(int)searchType}&skip={skip}&take={take}", options);
+                .Post<AdvSearchOptions, UserList>($"{BaseUrl}/api2/mobile/community/users/search?openSearchText={WebUtility.UrlEncode(query)}&sort={(int)searchType}&skip={skip}&take={take}", options);
         }
 
         public UserList GetUserSentInvitations(int skip, int take)
@@ -107,7 +107,7 @@ namespace CymeVel.BusinessLogic.API
 
         public UserList SearchChatUsers(string searchPhrase, int skip, int take)
         {
-            return networkClient.Get<UserList>($"{BaseUrl}/api2/mobile/community/usersToChatWith?openSearchText={searchPhrase}&skip={skip}&take={take}");
+            return networkClient.Get<UserList>($"{BaseUrl}/api2/mobile/community/usersToChatWith?openSearchText={WebUtility.UrlEncode(searchPhrase)}&skip={skip}&take={take}");
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace CymeVel.BusinessLogic.API
             var url = $"{BaseUrl}/mobile/community/connected?take={take}&skip={skip}&searchType={(int)searchType}";
             if (!string.IsNullOrEmpty(query))
             {
-                url = $"{url}&query={query}";
+                url = $"{url}&query={WebUtility.UrlEncode(query)}";
             }
 
             return networkClient.Get<IList<UserOld>>(url);
@@ -156,7 +156,7 @@ namespace CymeVel.BusinessLogic.API
             var url = $"{BaseUrl}/mobile/community/connected/count";
             if (!string.IsNullOrEmpty(query))
             {
-                url = $"{url}?query={query}";
+                url = $"{url}?query={WebUtility.UrlEncode(query)}";
             }
 
             return networkClient.Get<int>(url);
@@ -200,7 +200,7 @@ namespace CymeVel.BusinessLogic.API
             var url = $"{BaseUrl}/mobile/community/search?take={take}&skip={skip}&searchType={(int)searchType}";
             if (!string.IsNullOrEmpty(query))
             {
-                url = $"{url}&query={query}";
+                url = $"{url}&query={WebUtility.UrlEncode(query)}";
             }
 
             return networkClient.Get<IList<UserOld>>(url);
@@ -214,7 +214,7 @@ namespace CymeVel.BusinessLogic.API
             var url = $"{BaseUrl}/mobile/community/search/count";
             if (!string.IsNullOrEmpty(query))
             {
-                url = $"{url}?query={query}";
+                url = $"{url}?query={WebUtility.UrlEncode(query)}";
             }
 
             return networkClient.Get<int>(url);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Interfaces.API;
@@ -86,9 +87,8 @@ namespace CymeVel.BusinessLogic.API
         }
         public IList<Course> SearchCourses(string query)
         {
-            // The query becomes a path segment as is, so a slash or question mark in it changes
-            // the route.
-            string uri = $"{BaseUrl}/mobile/courses/list/search/{query}";
+            // The query becomes one escaped path segment.
+            string uri = $"{BaseUrl}/mobile/courses/list/search/{Uri.EscapeDataString(query)}";
             return networkClient.Get<IList<Course>>(uri);
         }
     }
