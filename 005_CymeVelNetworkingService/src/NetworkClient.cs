@@ -85,11 +85,11 @@ namespace CymeVel.NetworkingService
                     throw new Exception("CYMEVEL is down due to maintenance. We'll be back soon. Sorry for inconvenience.");
                 }
 
-                // Any other failure expects an error JSON body; a body without an
-                // error_description gives an exception with a null message.
+                // Any other failure expects an error JSON body; an empty body or one without an
+                // error_description gives an exception with the default message.
                 AuthorizationFailResult failResult = JsonConvert.DeserializeObject<AuthorizationFailResult>(resultJson);
                 //if fail response
-                throw new Exception(failResult.ErrorDescription);
+                throw new Exception(failResult?.ErrorDescription);
             }
         }
 
