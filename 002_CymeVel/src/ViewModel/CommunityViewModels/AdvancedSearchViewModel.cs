@@ -227,7 +227,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
 
         /// <summary>
         /// Resets every filter: options are cleared, each pick list is rebuilt in full, and each
-        /// added list is replaced by a new empty list so the bindings are notified.
+        /// added list is replaced by a new empty list; the bindings of both are notified.
         /// </summary>
         public void Clear()
         {
@@ -236,6 +236,10 @@ namespace CymeVel.ViewModel.CommunityViewModels
             RecreateInterests();
             RecreateOrganizations();
             RecreateRecipients();
+            OnPropertyChanged(nameof(Expertises));
+            OnPropertyChanged(nameof(Interests));
+            OnPropertyChanged(nameof(Organizations));
+            OnPropertyChanged(nameof(Recipients));
             AddedExpertises.Value = new List<Expertise>();
             AddedInterests.Value = new List<GuidNameModel>();
             AddedOrganizations.Value = new List<Affiliation>();

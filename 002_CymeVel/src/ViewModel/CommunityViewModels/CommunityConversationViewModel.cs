@@ -346,12 +346,11 @@ namespace CymeVel.ViewModel.CommunityViewModels
             {
                 return;
             }
+            Sending = true;
             Task.Run(() =>
             {
                 ExecuteAPICall(async () =>
                 {
-                    Sending = true;
-
                     // Reloads to the latest page first, so the sent message is appended after the
                     // newest messages.
                     if (messageId.HasValue)
@@ -417,7 +416,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
         {
             Profile profile = profileService.GetProfile();
             currentUserFirstName = profile.FirstName;
-            currentUserAvatar = ImageSource.FromUri(new Uri(profile.BasicInfo.AvatarUrl));
+            currentUserAvatar = Uri.TryCreate(profile.BasicInfo.AvatarUrl, UriKind.Absolute, out var avatar) ? ImageSource.FromUri(avatar) : null;
         }
 
         private void LoadConversation()

@@ -154,14 +154,17 @@ namespace CymeVel.ViewModel.CommunityViewModels
             {
                 using (UserDialogsService.Loading("Loading"))
                 {
-                    if (Connected)
+                    ExecuteAPICall(() =>
                     {
-                        count = _communityService.GetConnectedUsersByQueryCount(SearchText);
-                    }
-                    else
-                    {
-                        count = _communityService.GetUsersByQueryCount(SearchText);
-                    }
+                        if (Connected)
+                        {
+                            count = _communityService.GetConnectedUsersByQueryCount(SearchText);
+                        }
+                        else
+                        {
+                            count = _communityService.GetUsersByQueryCount(SearchText);
+                        }
+                    });
                 }
 
             });

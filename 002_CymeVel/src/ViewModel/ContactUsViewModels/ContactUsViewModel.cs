@@ -109,12 +109,19 @@ namespace CymeVel.ViewModel.ContactUsViewModels
                 return;
             }
 
-            // The toast and the navigation back run even when ExecuteAPICall reported a failure.
+            // The toast and the navigation back run only when the message was sent; a failure
+            // shows ExecuteAPICall's alert instead.
+            bool sent = false;
             await Task.Run(() =>
             {
                 using var loading = UserDialogsService.Loading("Loading");
-                ExecuteAPICall(() => { messageService.SendMessage((string)Message, topic.Id, deviceInfoService.GetInformation()); });
+                ExecuteAPICall(() => { messageService.SendMessage((string)Message, topic.Id, deviceInfoService.GetInformation()); sent = true; });
             });
+
+            if (!sent)
+            {
+                return;
+            }
 
             UserDialogsService.Toast("Message sent");
 

@@ -97,11 +97,13 @@ namespace CymeVel.ViewModel.LoginViewModels
                 {
                     ExecuteAPICall(() =>
                     {
-                        Text = _profileService.GetTermsOfUseText();
+                        // Text's setter rebuilds Html, which the web view is bound to, so it runs on
+                        // the main thread.
+                        var text = _profileService.GetTermsOfUseText();
+                        Device.BeginInvokeOnMainThread(() => Text = text);
                     });
 
-                    // Html is rebuilt from Text on the main thread, because the setter above may
-                    // have run on a background thread.
+                    // Html is rebuilt from Text on the main thread, after Text is set there.
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         Html = new HtmlWebViewSource();

@@ -49,10 +49,9 @@ namespace CymeVel.ViewModel.MainViewModels
             {
                 try
                 {
-                    // If "name=" is absent, index is -1 and Substring(4) passes on a leftover
-                    // piece of the action instead of failing.
+                    // Without "name=" the page opens with no name.
                     int index = action.LastIndexOf("name=", StringComparison.Ordinal);
-                    string name = action.Substring(index + 5);
+                    string name = index < 0 ? null : action.Substring(index + 5);
                     NavigationService.NavigateTo(AppPages.WinnersExternshipPage, name);
                 }
                 catch(Exception ex)
@@ -65,7 +64,7 @@ namespace CymeVel.ViewModel.MainViewModels
                 try 
                 {
                     int index = action.LastIndexOf("name=", StringComparison.Ordinal);
-                    string name = action.Substring(index + 5);
+                    string name = index < 0 ? null : action.Substring(index + 5);
                     NavigationService.NavigateTo(AppPages.WinnersScholarshipPage, name);
                 }
                 catch (Exception ex) 
@@ -204,15 +203,15 @@ namespace CymeVel.ViewModel.MainViewModels
         }
 
         /// <summary>
-        /// Passes the text after the last "name=" as the opportunity filter; if the lookup fails,
-        /// the page opens without one.
+        /// Passes the text after the last "name=" as the opportunity filter; without one, or if the
+        /// lookup fails, the page opens without one.
         /// </summary>
         void ExecuteOpportunityNavigation(string action)
         {
             try
             {
                 int index = action.LastIndexOf("name=", StringComparison.Ordinal);
-                string name = action.Substring(index + 5);
+                string name = index < 0 ? null : action.Substring(index + 5);
                 NavigationService.NavigateTo(AppPages.OpportunitiesPage, name);
             }
             catch (Exception ex)

@@ -472,7 +472,7 @@ namespace CymeVel.ViewModel.MainViewModels
       foreach (var communiteitem in communiteis)
         temp.Add(new CommunityHorizontalElement
         {
-          Icon = communiteitem.ImageUrl.ToUpper(),
+          Icon = communiteitem.ImageUrl,
           TitleText = communiteitem.Name,
           Action = communiteitem.Action
         });

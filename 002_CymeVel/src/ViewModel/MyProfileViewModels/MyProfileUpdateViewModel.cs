@@ -887,7 +887,7 @@ namespace CymeVel.ViewModel.MyProfileViewModels
             if (!CrossMedia.Current.IsPickPhotoSupported) return;
             // The picked photo is scaled to at most 256 pixels on its longer side before it is
             // read.
-            var newFile = await CrossMedia.Current.PickPhotoAsync(new PickMediaOptions
+            using var newFile = await CrossMedia.Current.PickPhotoAsync(new PickMediaOptions
             {
                 PhotoSize = Plugin.Media.Abstractions.PhotoSize.MaxWidthHeight,
                 MaxWidthHeight = 256,
@@ -899,7 +899,7 @@ namespace CymeVel.ViewModel.MyProfileViewModels
             // The file name is kept so Save can derive the content type from its extension.
             selectedAvatarFileName = Path.GetFileName(newFile.Path);
 
-            Stream stream = newFile.GetStream();
+            using Stream stream = newFile.GetStream();
             using (var ms = new MemoryStream())
             {
                 // The bytes are kept for Save, which uploads them. Picking a photo only changes
@@ -909,8 +909,6 @@ namespace CymeVel.ViewModel.MyProfileViewModels
             }
 
             Avatar.Value = ImageSource.FromFile(newFile.Path);
-
-            newFile.Dispose();
         }
 
         private void CheckExpertisesLimits()

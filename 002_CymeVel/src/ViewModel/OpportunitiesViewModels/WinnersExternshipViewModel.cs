@@ -6,6 +6,7 @@ using CymeVel.Services.Interfaces;
 using Acr.UserDialogs;
 using System.Linq;
 using System.Collections.ObjectModel;
+using Xamarin.Forms;
 using Xamarin.Forms.Extended;
 using DLToolkit.Forms.Controls;
 using CymeVel.Common;
@@ -167,8 +168,8 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
                             .ToList();
 
                         // FlowItems is replaced as a whole rather than mutated, so the list view
-                        // rebinds once per load; this assignment runs on the Task.Run thread.
-                        FlowItems = new FlowObservableCollection<object>(groupedItems);
+                        // rebinds once per load; the bound list changes on the main thread.
+                        Device.BeginInvokeOnMainThread(() => FlowItems = new FlowObservableCollection<object>(groupedItems));
                     });
                 }
             });

@@ -7,6 +7,7 @@ using CymeVel.BusinessLogic.Models.API.Opportunities.Output;
 using CymeVel.Common;
 using CymeVel.Services.Interfaces;
 using DLToolkit.Forms.Controls;
+using Xamarin.Forms;
 
 namespace CymeVel.ViewModel.OpportunitiesViewModels
 {
@@ -86,7 +87,7 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
                             .Select(itemGroup => new WinnersExternshipViewModel.Grouping<string, ScholarshipRecipient>(itemGroup.Key, itemGroup, 2))
                             .ToList();
 
-                        FlowItems = new FlowObservableCollection<object>(groupedItems);
+                        Device.BeginInvokeOnMainThread(() => FlowItems = new FlowObservableCollection<object>(groupedItems));
                     });
                 }
             });

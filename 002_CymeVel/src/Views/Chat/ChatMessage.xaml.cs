@@ -39,6 +39,8 @@ namespace CymeVel.Views.Chat
 		/// </summary>
 		protected virtual void OnItemChanged(ApiChatMessageResponse oldValue)
 		{
+			// A row whose list is reloaded is let go with no message; there is nothing to show.
+			if (Item == null) return;
 			UpdateAvatar();
 			UpdateBasicInfo();
 		}
@@ -53,8 +55,9 @@ namespace CymeVel.Views.Chat
 
 		void UpdateAvatar()
 		{
-			// For the user's own messages no Uri is built, so Avatar may be null on them.
-			avatarImage.Source = MyId == Item.FromUserId ? string.Empty : ImageSource.FromUri(new Uri(Item.Avatar));
+			// For the user's own messages no Uri is built; a member without an absolute avatar URI
+			// shows no picture.
+			avatarImage.Source = MyId == Item.FromUserId ? string.Empty : Uri.TryCreate(Item.Avatar, UriKind.Absolute, out var avatar) ? ImageSource.FromUri(avatar) : null;
 			avatarImageContainer.IsVisible = !(MyId == Item.FromUserId);
 		}
 
@@ -69,7 +72,7 @@ namespace CymeVel.Views.Chat
 			// A message sent on the current local day shows only the time. Older messages also
 			// show the month, day and year.
 			bool isToday = DateTime.Now.Date == Item.SendDate.ToLocalTime().Date;
-			messageDateLabel.Text = !isToday ? Item.SendDate.ToLocalTime().ToString("HH:mm tt MMM dd, yyyy") : Item.SendDate.ToLocalTime().ToString("HH:mm tt");
+			messageDateLabel.Text = !isToday ? Item.SendDate.ToLocalTime().ToString("hh:mm tt MMM dd, yyyy") : Item.SendDate.ToLocalTime().ToString("hh:mm tt");
 			bubble.BackgroundColor = MyId == Item.FromUserId ? orangeCustomAlpha10Color : greyColor;
 			// The spacer is shown only for the user's own messages.
 			spacer.IsVisible = MyId == Item.FromUserId ? true : false;

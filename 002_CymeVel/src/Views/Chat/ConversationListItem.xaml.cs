@@ -57,8 +57,8 @@ namespace CymeVel.Views.Chat
 
         private void UpdateAvatar()
         {
-            // Item.Avatar must be an absolute URI string; the Uri constructor throws otherwise.
-            avatarImage.Source = ImageSource.FromUri(new Uri(Item.Avatar));
+            // A member without an absolute avatar URI shows no picture.
+            avatarImage.Source = Uri.TryCreate(Item.Avatar, UriKind.Absolute, out var avatar) ? ImageSource.FromUri(avatar) : null;
         }
 
         private void UpdateBasicInfo()
@@ -88,6 +88,8 @@ namespace CymeVel.Views.Chat
 
         protected virtual void OnItemChanged(ApiChatConversationResponse oldValue)
         {
+            // A row whose list is reloaded is let go with no conversation; there is nothing to show.
+            if (Item == null) return;
             UpdateAvatar();
             UpdateBasicInfo();
         }

@@ -48,8 +48,8 @@ namespace CymeVel.Views.Chat
 
         private void UpdateAvatar()
         {
-            // AvatarUrl must be an absolute URI string, or the Uri constructor throws.
-            avatarImage.Source = ImageSource.FromUri(new Uri(Item.AvatarUrl));
+            // A user without an absolute avatar URI shows no picture.
+            avatarImage.Source = Uri.TryCreate(Item.AvatarUrl, UriKind.Absolute, out var avatar) ? ImageSource.FromUri(avatar) : null;
         }
 
         private void UpdateBasicInfo()
@@ -72,6 +72,8 @@ namespace CymeVel.Views.Chat
 
         protected virtual void OnItemChanged(User oldValue)
         {
+            // A row whose list is reloaded is let go with no user; there is nothing to show.
+            if (Item == null) return;
             UpdateAvatar();
             UpdateBasicInfo();
         }

@@ -14,9 +14,22 @@ namespace CymeVel.Views.Community
         {
             InitializeComponent();
 
-            // The handler is empty and is never unsubscribed, so the locator's view model keeps
-            // this page referenced.
+            // The handler is empty; it is let go while the page is off screen, so the locator's
+            // view model does not keep a closed page referenced.
             ViewModelLocator.AdvancedSearch.PropertyChanged += AdvancedSearch_PropertyChanged;
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ViewModelLocator.AdvancedSearch.PropertyChanged -= AdvancedSearch_PropertyChanged;
+            ViewModelLocator.AdvancedSearch.PropertyChanged += AdvancedSearch_PropertyChanged;
+        }
+
+        protected override void OnDisappearing()
+        {
+            ViewModelLocator.AdvancedSearch.PropertyChanged -= AdvancedSearch_PropertyChanged;
+            base.OnDisappearing();
         }
 
         void AdvancedSearch_PropertyChanged(object sender, PropertyChangedEventArgs e)

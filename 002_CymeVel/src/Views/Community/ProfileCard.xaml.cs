@@ -74,8 +74,8 @@ namespace CymeVel.Views.Community
 
 		void UpdateAvatar()
 		{
-			// new Uri throws if AvatarUrl is null or not an absolute URI.
-			avatarImage.Source = ImageSource.FromUri(new Uri(Profile.AvatarUrl));
+			// A member without an absolute avatar URI shows no picture.
+			avatarImage.Source = Uri.TryCreate(Profile.AvatarUrl, UriKind.Absolute, out var avatar) ? ImageSource.FromUri(avatar) : null;
 		}
 
 		void UpdateBadges()

@@ -98,6 +98,12 @@ namespace CymeVel.Views.Elements
 
         private void ShiftBanner()
         {
+            // The timer can fire before any banners are set; there is nothing to shift then.
+            if (CarouselView.ItemsSource == null)
+            {
+                return;
+            }
+
             // Counts the carousel's own items and wraps from the last to the first. With 3
             // banners, positions run 0, 1, 2, 0.
             var count = ((IEnumerable)CarouselView.ItemsSource).OfType<BannerView.BannerElement>().Count();

@@ -140,8 +140,11 @@ namespace CymeVel.Views.Elements
             // Replacing ItemsSource rebuilds every section from scratch, dropping any expanded
             // state.
             this.Stack.Children.Clear();
+            if (this.ItemsSource == null)
+            {
+                return;
+            }
 
-            // A null ItemsSource throws here once the children have been cleared.
             foreach (var item in this.ItemsSource)
             {
                 var element = new CourseCategoryView

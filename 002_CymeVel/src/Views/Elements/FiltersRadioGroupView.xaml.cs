@@ -32,6 +32,11 @@ namespace CymeVel.Views.Elements
         protected virtual void OnItemsSourceChanged(IEnumerable<FilterCheckboxWithTextElement> oldValue)
         {
             RadioStack.Children.Clear();
+            if (ItemsSource == null)
+            {
+                return;
+            }
+
             foreach (var item in ItemsSource)
             {
                 // SetChecked overwrites these initial Checked values at the end of the rebuild.

@@ -41,7 +41,7 @@ namespace CymeVel.Views.Elements
 
         private static void TitleTextPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            ((HeaderSeeMoreView)bindable).Title.Text = newValue.ToString();
+            ((HeaderSeeMoreView)bindable).Title.Text = newValue?.ToString();
         }
         
         /// <summary>

@@ -40,6 +40,10 @@ namespace CymeVel.Views.Elements
             Device.BeginInvokeOnMainThread(() =>
             {
                 stack.Children.Clear();
+                if (ItemsSource == null)
+                {
+                    return;
+                }
 
                 foreach (var item in ItemsSource)
                 {

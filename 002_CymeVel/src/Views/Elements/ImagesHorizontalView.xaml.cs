@@ -27,7 +27,11 @@ namespace CymeVel.Views.Elements
             Device.BeginInvokeOnMainThread(() =>
             {
                 stack.Children.Clear();
-                
+                if (ItemsSource == null)
+                {
+                    return;
+                }
+
                 foreach (var item in ItemsSource)
                 {
                     // Every image is 20 units high, and CachedImage keeps loaded images in

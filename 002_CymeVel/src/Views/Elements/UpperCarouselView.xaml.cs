@@ -39,6 +39,11 @@ namespace CymeVel.Views.Elements
             // fewer, the remaining labels keep their previous text and ClassId.
             var labels = new List<Label> { Title1Label, Title2Label, Title3Label };
             var index = 0;
+            if (newValue == null)
+            {
+                return;
+            }
+
             foreach (var element in newValue)
             {
                 labels[index].Text = element.Title;

@@ -29,6 +29,11 @@ namespace CymeVel.Views.Elements
             Device.BeginInvokeOnMainThread(() =>
             {
                 stack.Children.Clear();
+                if (ItemsSource == null)
+                {
+                    return;
+                }
+
                 foreach (var element in ItemsSource)
                 {
                     // One 13-point word-wrapping label per string, sized to the stack's width when

@@ -139,6 +139,7 @@ namespace CymeVel.Views.Login
             {
                 OtherSchoolEntry.IsVisible = false;
                 OtherSchoolEntry.Text = string.Empty;
+                SchoolErrorLabel.IsVisible = false;
             }
         }
 

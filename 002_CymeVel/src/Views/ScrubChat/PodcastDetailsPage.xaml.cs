@@ -40,12 +40,17 @@ namespace CymeVel.Views.ScrubChat
         {
             // Let the player stop before the page tears down.
             podcastPlayer.OnDisappearing();
+            // Off screen the page stops following the loads, so a closed page is let go.
+            ViewModel.ViewModelLocator.PodcastDetails.PodcastLoadedEvent -= PodcastDetails_PodcastLoadedEvent;
             base.OnDisappearing();
         }
 
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            // Follows the loads again, once, however often the page reappears.
+            ViewModel.ViewModelLocator.PodcastDetails.PodcastLoadedEvent -= PodcastDetails_PodcastLoadedEvent;
+            ViewModel.ViewModelLocator.PodcastDetails.PodcastLoadedEvent += PodcastDetails_PodcastLoadedEvent;
             // The player resumes only after the base page has appeared.
             podcastPlayer.OnAppearing();
         }

@@ -24,10 +24,11 @@ namespace CymeVel.Views.WhoWeAre
 
         void UpdateBasicInfo()
         {
-            // A null or empty certification leaves the label as it is; otherwise surrounding
-            // whitespace is trimmed.
+            // A null or empty certification empties the label; otherwise surrounding whitespace is
+            // trimmed.
             if (string.IsNullOrEmpty(Contributor.Certification))
             {
+                basicInfoLabel.Text = string.Empty;
                 return;
             }
 

@@ -38,6 +38,7 @@ namespace CymeVel.Tests.Jobs.Chat
             // Every test starts from the seeded members: anna and ben connected, no conversations.
             Server.Conversations.Clear();
             Server.Blocks.Clear();
+            Server.UserByMail("ben@cymevel.test").Avatar = "/images/ben.png";
             if (!Server.AreConnected(annaId, benId))
             {
                 Server.Connections.Add(new[] { annaId, benId });
@@ -96,10 +97,13 @@ namespace CymeVel.Tests.Jobs.Chat
         [Fact]
         public void NewMessage_FindsBenByText_StartsTheConversation_AndFindsItAgain()
         {
+            // Ben has no photo.
+            Server.UserByMail("ben@cymevel.test").Avatar = null;
             OpenInbox();
             Tap("button (New message)");
             Type("entry \"Search\"", "ben");
             Tap("button (Search)");
+            Assert.DoesNotContain("!!", Tap("button (Search)"));
 
             Assert.Contains("== CommunityConversationPage - Ben Jones", Tap("<UserSearchListItem>", "Ben Jones"));
             Type("editor \"Message\"", "Hello Ben");
@@ -109,6 +113,10 @@ namespace CymeVel.Tests.Jobs.Chat
             phone.Execute("back");
             Assert.Contains("Hello Ben", Tap("<UserSearchListItem>", "Ben Jones"));
             Assert.Single(Server.Conversations);
+            phone.Execute("back");
+            var inbox = phone.Execute("back");
+            Assert.Contains("<ConversationListItem> Ben Jones", inbox);
+            Assert.DoesNotContain("!!", inbox);
         }
 
         [Theory]

@@ -65,11 +65,14 @@ namespace CymeVel.Tests.Jobs.Community
         [Fact]
         public void FindNewMembers_SuggestsThenSearchesByText_AndMyCommunitySearchesConnections()
         {
+            // David has no photo.
+            Server.Users.Single(u => u.Email == "david@cymevel.test").Avatar = null;
             Tap("<StackLayout>", "\nCommunity\n");
             Type("entry \"Search\"", "carla");
             Assert.Contains("No results", Tap("button (Search)"));
 
             var suggested = Tap("button (Find New Members)");
+            Assert.DoesNotContain("!!", suggested);
             Assert.Contains("Suggested friends", suggested);
             Assert.Contains("David Lee", suggested);
             Type("entry \"Search\"", "mountain");
@@ -227,6 +230,19 @@ namespace CymeVel.Tests.Jobs.Community
             var results = Tap("button (Search)");
             Assert.Contains("== SearchResultsPage", results);
             Assert.Equal(new[] { "Ben", "David" }, ViewModelLocator.SearchResults.Items.Select(p => p.FirstName));
+        }
+
+        [Fact]
+        public void SearchResults_ACountThatFails_ShowsTheConnectionAlert()
+        {
+            Navigate(AppPages.CommunityAllPage);
+            Type("entry \"Search\"", "state university");
+            BaseAPIService.Url = "http://127.0.0.1:9";
+
+            var failed = Tap("button (Search)");
+
+            Assert.DoesNotContain("!!", failed);
+            Assert.Contains("Please check your internet connection.", failed);
         }
 
         [Fact]

@@ -44,6 +44,7 @@ namespace CymeVel.Tests.Jobs.Main
                 Assert.Contains(shown, main);
             }
             Assert.Equal(4, ViewModelLocator.Main.Collaborators.Count);
+            Assert.Contains($"image: {app.Api.Url}/images/community-members.png", main);
 
             Assert.Contains("== CoursesAllCoursesPage", Tap("button (START LEARNING)"));
             phone.Execute("back");
@@ -138,12 +139,30 @@ namespace CymeVel.Tests.Jobs.Main
             Assert.Equal(new Services.Implementations.DeviceInfoService().GetInformation(), (string)message["environment"]);
         }
 
+        [Fact]
+        public void ContactUs_ASendThatFails_IsNotReportedAsSent()
+        {
+            Tap("button (Menu)");
+            Tap("button (Contact us)");
+            Do("pick", "picker \"Topic\"", "1");
+            Type("editor", "The quiz froze.");
+            BaseAPIService.Url = "http://127.0.0.1:9";
+
+            var failed = Tap("button (Submit)");
+
+            Assert.Contains("Please check your internet connection.", failed);
+            Assert.DoesNotContain("-- toast: Message sent", failed);
+        }
+
         [Theory]
         [InlineData("ScrubChatPage?season=2&episode=5", AppPages.PodcastDetailsPage, "S2E5")]
         [InlineData("ScrubChatListPage?season=1", AppPages.ScrubChatListPage, null)]
         [InlineData("CourseDetailsModules?id=", AppPages.CoursesAllCoursesPage, null)]
         [InlineData("CommunityMainPage?index=3", AppPages.CommunityMainPage, "3")]
         [InlineData("ExternshipRecipientsPage?name=aaep", AppPages.WinnersExternshipPage, "aaep")]
+        [InlineData("ExternshipRecipientsPage", AppPages.WinnersExternshipPage, null)]
+        [InlineData("ScholarshipRecipientsPage", AppPages.WinnersScholarshipPage, null)]
+        [InlineData("OpportunitiesPage", AppPages.OpportunitiesPage, null)]
         [InlineData("CommunityAllPage", AppPages.CommunityMainPage, null)]
         public void MainPageCard_ReadsThePageAndItsValueFromTheAction(string action, AppPages page, string parameter)
         {

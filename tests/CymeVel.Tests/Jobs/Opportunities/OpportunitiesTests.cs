@@ -12,6 +12,7 @@ using CymeVel.Tests.Host;
 using CymeVel.ViewModel;
 using GalaSoft.MvvmLight.Ioc;
 using Microsoft.Extensions.DependencyInjection;
+using Xamarin.Forms;
 using Xunit;
 
 namespace CymeVel.Tests.Jobs.Opportunities
@@ -40,10 +41,13 @@ namespace CymeVel.Tests.Jobs.Opportunities
             Assert.DoesNotContain("Spend a summer", list);
 
             Assert.Contains("Veterinary students with an equine interest.", Tap("<StackLayout>", "AAEP Externship"));
+            bool offMainThread = false;
+            ViewModelLocator.WinnersExternship.PropertyChanged += (sender, e) => offMainThread |= e.PropertyName == "FlowItems" && Device.IsInvokeRequired;
             var recipients = Tap("button (See recipients)");
 
             Assert.Contains("== WinnersExternshipPage", recipients);
             Assert.Contains("Ben Jones", recipients);
+            Assert.False(offMainThread);
         }
 
         [Fact]

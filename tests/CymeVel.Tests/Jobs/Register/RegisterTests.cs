@@ -90,6 +90,18 @@ namespace CymeVel.Tests.Jobs.Register
         }
 
         [Fact]
+        public void StepOne_OtherSchoolLeftEmpty_IsRefused_UntilARegularSchoolIsPicked()
+        {
+            StepOne("hugo@cymevel.test", "hugo@cymevel.test", "", "Other");
+            Assert.Contains("Please enter your school name.", Tap("button (Next)"));
+            phone.Execute("ok");
+
+            Pick("School", "Mountain University");
+
+            Assert.Contains("== RegisterStepTwoPage", Tap("button (Next)"));
+        }
+
+        [Fact]
         public void StepTwo_GraduationYearNotFittingTheLevel_IsRefusedWithItsMessage()
         {
             StepOne("hugo@cymevel.test", "hugo@cymevel.test", "", "Mountain University");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Models.Common;
@@ -44,6 +45,12 @@ namespace CymeVel.Tests.Jobs.ScrubChat
             var details = Tap("button (S1E2 Owning a practice)");
             Assert.Contains("== PodcastDetailsPage", details);
             Assert.Contains("Episode 2 of 3", details);
+
+            // Opened again: only the page on screen follows the episode loads.
+            phone.Execute("back");
+            Tap("button (S1E2 Owning a practice)");
+            var loaded = (Delegate)typeof(ViewModel.ScrubChatViewModels.PodcastDetailsViewModel).GetField("PodcastLoadedEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ViewModelLocator.PodcastDetails);
+            Assert.Single(loaded.GetInvocationList());
         }
 
         [Fact]

@@ -1,16 +1,20 @@
 using System;
 using System.Reflection;
 using System.Threading;
+using Acr.UserDialogs;
 using CymeVel.Api;
 using CymeVel.BusinessLogic.API;
 using CymeVel.BusinessLogic.API.Base;
 using CymeVel.BusinessLogic.Interfaces;
+using CymeVel.BusinessLogic.Interfaces.API;
 using CymeVel.BusinessLogic.Models.API.Community.Input;
 using CymeVel.Common;
 using CymeVel.NetworkingService.Interfaces;
 using CymeVel.Services.Interfaces;
 using CymeVel.Tests.Host;
+using CymeVel.ViewModel.LoginViewModels;
 using GalaSoft.MvvmLight.Ioc;
+using Xamarin.Forms;
 using Xunit;
 
 namespace CymeVel.Tests.Jobs.SignIn
@@ -96,6 +100,24 @@ namespace CymeVel.Tests.Jobs.SignIn
 
             Assert.Contains("== MainPage", Tap("button (Accept)"));
             Assert.True(new ProfileService(app.Api.SignIn("david@cymevel.test")).GetTermsOfUseIsValidInfo());
+        }
+
+        [Fact]
+        public void TermsOfUse_TheLoadedTextReachesTheWebViewOnTheMainThread()
+        {
+            LogIn("david@cymevel.test");
+            bool offMainThread = false;
+            var terms = phone.Run(() =>
+            {
+                var model = new TermsOfUseViewModel(Get<INavigationService>(), Get<IUserDialogs>(), Get<IProfileService>(), Get<ITranslationService>());
+                model.PropertyChanged += (sender, e) => offMainThread |= Device.IsInvokeRequired;
+                return model;
+            });
+
+            phone.Show();
+
+            Assert.StartsWith("By using CymeVel", terms.Html.Html);
+            Assert.False(offMainThread);
         }
 
         [Fact]

@@ -203,8 +203,8 @@ namespace CymeVel.ViewModel.CommunityViewModels.TabPages
 
         /// <summary>
         /// Runs as fire-and-forget, so callers return before any data arrives. With the dialog, the
-        /// dialog closes when Search returns. Without it, only IsLoading signals progress, and the
-        /// shown code resets it only in OnItemsLoadIsDone.
+        /// dialog closes when Search returns. Without it, only IsLoading signals progress, and it is
+        /// reset when Search returns, whether the load succeeded or not.
         /// </summary>
         async void SearchUsersAsync(bool showLoadingDialog, int skip)
         {
@@ -228,6 +228,7 @@ namespace CymeVel.ViewModel.CommunityViewModels.TabPages
                 {
                     Search(skip);
                 });
+                IsLoading = false;
             }
         }
 

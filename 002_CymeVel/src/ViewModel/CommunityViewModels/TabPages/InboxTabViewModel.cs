@@ -170,13 +170,13 @@ namespace CymeVel.ViewModel.CommunityViewModels.TabPages
             }
             else
             {
-                // IsLoading is cleared in OnItemsLoadIsDone, so if the call never reaches it the
-                // flag stays set.
+                // IsLoading is cleared when Search returns, whether the load succeeded or not.
                 IsLoading = true;
                 await Task.Run(() =>
                 {
                     Search(skip);
                 });
+                IsLoading = false;
             }
         }
 
