@@ -103,6 +103,7 @@ namespace CymeVel.Tests.Jobs.Chat
             Tap("button (New message)");
             Type("entry \"Search\"", "ben");
             Tap("button (Search)");
+            // Searched again, the list lets its rows go and fills anew.
             Assert.DoesNotContain("!!", Tap("button (Search)"));
 
             Assert.Contains("== CommunityConversationPage - Ben Jones", Tap("<UserSearchListItem>", "Ben Jones"));
