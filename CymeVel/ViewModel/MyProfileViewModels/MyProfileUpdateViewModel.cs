@@ -1063,8 +1063,8 @@ namespace CymeVel.ViewModel.MyProfileViewModels
         private void Refresh()
         {
             loadedProfile = profileService.GetProfile();
-            Completness.Value = loadedProfile.Completness;
-            CompletnessPercentage.Value = loadedProfile.CompletnessPercentage;
+            Completness.Value = loadedProfile.Completeness;
+            CompletnessPercentage.Value = loadedProfile.CompletenessPercentage;
             // Appends a fresh 20-character key as a query string so the image URL differs on every
             // refresh. This makes the image load again after the avatar changes instead of reusing
             // the one already shown under the same URL.

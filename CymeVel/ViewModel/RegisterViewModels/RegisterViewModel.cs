@@ -140,7 +140,7 @@ namespace CymeVel.ViewModel.RegisterViewModels
             // PrimaryInterests is filled by LoadPickers, which the constructor starts without
             // waiting for it. If the list is still empty here, this resolves to null and
             // SelectedPrimaryInterest keeps its previous value.
-            PrimaryInterestText = PrimaryInterests.FirstOrDefault(x => x.Id == ummLogin.UmmLoginResult.PrimaryInterestsId)?.Name;
+            PrimaryInterestText = PrimaryInterests.FirstOrDefault(x => x.Id == ummLogin.UmmLoginResult.PrimaryInterestId)?.Name;
             SelectedGraduationYear = ummLogin.UmmLoginResult.Graduation.ToString();
             // Only the Id is known at this point; Name stays unset. The SelectedEducationalLevel
             // setter copies this Id into BasicProfileInput.

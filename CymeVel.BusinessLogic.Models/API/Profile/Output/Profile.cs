@@ -6,7 +6,7 @@ namespace CymeVel.BusinessLogic.Models.API.Profile.Output
 {
     /// <summary>
     /// A full user profile made of basic, additional and privacy parts. FullName and
-    /// CompletnessPercentage are computed and not read from JSON.
+    /// CompletenessPercentage are computed and not read from JSON.
     /// </summary>
     [ExcludeFromCoverage]
     public class Profile : BaseModel
@@ -24,15 +24,15 @@ namespace CymeVel.BusinessLogic.Models.API.Profile.Output
         public BasicInfo BasicInfo { get; set; }
 
         /// <summary>
-        /// The profile completness
+        /// The profile completeness
         /// </summary>
         [JsonProperty(PropertyName = "completeness")]
-        public int Completness { get; set; }
+        public int Completeness { get; set; }
 
         /// <summary>
-        /// The completness percentage (convenient way to get a percentage)
+        /// The completeness percentage (convenient way to get a percentage)
         /// </summary>
-        public double CompletnessPercentage => Completness / 100d;
+        public double CompletenessPercentage => Completeness / 100d;
 
         /// <summary>
         /// The user first name

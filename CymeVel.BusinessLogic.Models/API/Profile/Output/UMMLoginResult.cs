@@ -94,7 +94,7 @@ namespace CymeVel.BusinessLogic.Models.API.Profile.Output
         /// Primary interest id
         /// </summary>
         [JsonProperty(PropertyName = "primaryInterestId")]
-        public string PrimaryInterestsId { get; set; }
+        public string PrimaryInterestId { get; set; }
 
         /// <summary>
         /// School's id
