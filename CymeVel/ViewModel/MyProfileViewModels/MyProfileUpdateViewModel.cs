@@ -146,8 +146,8 @@ namespace CymeVel.ViewModel.MyProfileViewModels
 
                 return ValidationInfo.Create(errors);
             });
-            Completness = new ObservableProperty<int>();
-            CompletnessPercentage = new ObservableProperty<double>();
+            Completeness = new ObservableProperty<int>();
+            CompletenessPercentage = new ObservableProperty<double>();
             EducationalLevel = new ObservableProperty<string>(x =>
             {
                 IList<string> errors = new List<string>();
@@ -460,9 +460,9 @@ namespace CymeVel.ViewModel.MyProfileViewModels
 
         public ObservableProperty<string> CompanyState { get; set; }
 
-        public ObservableProperty<int> Completness { get; set; }
+        public ObservableProperty<int> Completeness { get; set; }
 
-        public ObservableProperty<double> CompletnessPercentage { get; set; }
+        public ObservableProperty<double> CompletenessPercentage { get; set; }
 
         public ObservableProperty<string> CurrentPassword { get; set; }
         public ObservableProperty<string> EducationalLevel { get; set; }
@@ -1063,8 +1063,8 @@ namespace CymeVel.ViewModel.MyProfileViewModels
         private void Refresh()
         {
             loadedProfile = profileService.GetProfile();
-            Completness.Value = loadedProfile.Completeness;
-            CompletnessPercentage.Value = loadedProfile.CompletenessPercentage;
+            Completeness.Value = loadedProfile.Completeness;
+            CompletenessPercentage.Value = loadedProfile.CompletenessPercentage;
             // Appends a fresh 20-character key as a query string so the image URL differs on every
             // refresh. This makes the image load again after the avatar changes instead of reusing
             // the one already shown under the same URL.
