@@ -118,7 +118,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
                                         LastName = i.LastName,
                                         IsConnected = i.IsConnected,
                                         AvatarUrl = i.AvatarUrl,
-                                        Bagdes = i.Badges,
+                                        Badges = i.Badges,
                                         School = i.University,
                                         EducationalLevel = i.EducationalLevel,
                                         GraduationYear = i.GraduationYear

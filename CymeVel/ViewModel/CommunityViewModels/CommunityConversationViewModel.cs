@@ -175,7 +175,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
 
         private ImageSource currentUserAvatar;
         private string currentUserFirstName;
-        private bool isLoding;
+        private bool isLoading;
 
         private readonly IProfileService profileService;
 
@@ -186,10 +186,10 @@ namespace CymeVel.ViewModel.CommunityViewModels
 
         public bool IsLoading
         {
-            get => isLoding;
+            get => isLoading;
             set
             {
-                isLoding = value;
+                isLoading = value;
                 OnPropertyChanged(nameof(IsLoading));
             }
         }
@@ -204,8 +204,8 @@ namespace CymeVel.ViewModel.CommunityViewModels
          : base(navigationService, userDialogsService, translationService)
         {
             this.profileService = profileService;
-            // The chat service is kept in pg and used for every conversation call.
-            pg = chatService;
+            // The chat service is kept in _chatService and used for every conversation call.
+            _chatService = chatService;
             this.MyId.Value = settingsService.UserId;
             LoadProfile();
             // Gives Items a collection before any navigation parameter arrives.
@@ -311,13 +311,13 @@ namespace CymeVel.ViewModel.CommunityViewModels
                 {
                     NewMessageButtonVisible.Value = false;
 
-                    pg.MarkAsSeen(ConversationId.Value);
+                    _chatService.MarkAsSeen(ConversationId.Value);
                 }
                 else if (Device.RuntimePlatform == "Android" && scrollY < 50)
                 {
                     NewMessageButtonVisible.Value = false;
 
-                    pg.MarkAsSeen(ConversationId.Value);
+                    _chatService.MarkAsSeen(ConversationId.Value);
                 }
             }
         }
@@ -358,7 +358,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
                         await ReloadMessages();
                     }
 
-                    var result = pg.SendMessage(ConversationId, message, ToUsers);
+                    var result = _chatService.SendMessage(ConversationId, message, ToUsers);
 
                     if (result.IsSuccess)
                     {
@@ -396,7 +396,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
 
             // ConversationId has a value here. Hub messages match it, and the send path assigns it
             // before this call.
-            pg.MarkAsSeen(ConversationId.Value);
+            _chatService.MarkAsSeen(ConversationId.Value);
             GetCommunityNotifications();
 
         }
@@ -426,7 +426,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
                 return;
             }
 
-            var conversation = pg.GetConversation(ConversationId.Value);
+            var conversation = _chatService.GetConversation(ConversationId.Value);
 
             if (conversation.IsSuccess)
             {
@@ -462,7 +462,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
 
             ExecuteAPICall(() =>
             {
-                var response = pg.GetMessages(ConversationId.Value,
+                var response = _chatService.GetMessages(ConversationId.Value,
                     take, messageId == null ? (bool?)true : null, messageId);
 
                 if (response.IsSuccess)
@@ -477,7 +477,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
                     {
                         await Task.Delay(800);
 
-                        pg.MarkAsSeen(ConversationId.Value);
+                        _chatService.MarkAsSeen(ConversationId.Value);
                     }));
 
 
@@ -511,7 +511,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
               {
                   ExecuteAPICall(() =>
                   {
-                      var response = pg.GetMessages(ConversationId.Value,
+                      var response = _chatService.GetMessages(ConversationId.Value,
                           take, getPrevious, lastMessageId);
 
                       if (response.IsSuccess)

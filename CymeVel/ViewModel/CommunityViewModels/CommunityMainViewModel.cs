@@ -40,16 +40,16 @@ namespace CymeVel.ViewModel.CommunityViewModels
 
 
         private readonly string resPath = "resource://CymeVel.Resources.";
-        private readonly ICommunityService ph;
-        private readonly IChatService pg;
+        private readonly ICommunityService _communityService;
+        private readonly IChatService _chatService;
         public bool IsVisible { get; set; }
 
         public CommunityMainViewModel(INavigationService navigationService, ICommunityService communityService, IUserDialogs userDialogsService, ITranslationService translationService, IChatService chatService)
             : base(navigationService, userDialogsService, translationService)
         {
             PageTitle = "Community";
-            ph = communityService;
-            pg = chatService;
+            _communityService = communityService;
+            _chatService = chatService;
             // Both colors must be read before SetImagesPathAndColors runs. Otherwise every tab
             // would get the default Color.
             greyColor = (Color)Application.Current.Resources["GreyLightCustom"];
@@ -77,25 +77,25 @@ namespace CymeVel.ViewModel.CommunityViewModels
             // ExecuteAPICall are not returned to the caller either.
             await Task.Run(() =>
             {
-                using (var progresDialog = UserDialogsService.Loading("Loading"))
+                using (var progressDialog = UserDialogsService.Loading("Loading"))
                     {
                         ExecuteAPICall(() =>
                         {
                             GetInvitationsNotifications();
                             GetInboxNotifications();
 
-                            var allEvents = ph.GetEvents();
-                            var customEvents = ph.GetCustomEvents();
+                            var allEvents = _communityService.GetEvents();
+                            var customEvents = _communityService.GetCustomEvents();
 
 
                             // Both lists are sorted by OrderNumber here, before custom events are
                             // merged in. The Events tab therefore never receives the custom
                             // events; they only appear in the slider.
                             var featuredEvents = allEvents.Where(e => e.IsFeatured).OrderBy(e => e.OrderNumber).ToList();
-                            var othersEvents = allEvents.Where(e => !e.IsFeatured).OrderBy(e => e.OrderNumber).ToList();
+                            var otherEvents = allEvents.Where(e => !e.IsFeatured).OrderBy(e => e.OrderNumber).ToList();
 
                             ViewModelLocator.EventsTab.FeaturedEvents = new ObservableProperty<IList<CommunityEvent>>(featuredEvents.ToList());
-                            ViewModelLocator.EventsTab.OtherEvents = new ObservableProperty<IList<CommunityEvent>>(othersEvents.ToList());
+                            ViewModelLocator.EventsTab.OtherEvents = new ObservableProperty<IList<CommunityEvent>>(otherEvents.ToList());
 
                             // Custom events join the slider list no matter what their IsFeatured
                             // value is.

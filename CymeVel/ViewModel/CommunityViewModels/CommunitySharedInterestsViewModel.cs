@@ -99,7 +99,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
                             LastName = u.LastName,
                             IsConnected = u.IsConnected,
                             AvatarUrl = u.AvatarUrl,
-                            Bagdes = u.Badges,
+                            Badges = u.Badges,
                             School = u.University,
                             EducationalLevel = u.EducationalLevel,
                             GraduationYear = u.GraduationYear

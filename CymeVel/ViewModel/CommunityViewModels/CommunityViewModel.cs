@@ -10,7 +10,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
     /// </summary>
     public class CommunityViewModel : BaseViewModel
     {
-        protected IChatService pg;
+        protected IChatService _chatService;
 
         public CommunityViewModel(INavigationService navigationService, IUserDialogs userDialogsService, ITranslationService translationService)
             : base(navigationService, userDialogsService, translationService)

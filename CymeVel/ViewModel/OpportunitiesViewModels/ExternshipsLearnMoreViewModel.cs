@@ -32,7 +32,7 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 		private bool _enrollmentBannerVisibility;
 		private string _closedEnrollment;
 		private Command _goToSeeRecipients;
-		private string _openEntrolment;
+		private string _openEnrollment;
 		private string _recipientAnnouncement;
 
 		public ExternshipsLearnMoreViewModel(INavigationService navigationService, IUserDialogs userDialogsService, IOpportunitiesService opportunitiesService, IApplicationInfoService applicationInfoService, ITranslationService translationService) : base(navigationService, userDialogsService, translationService)
@@ -88,13 +88,13 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 		}
 
 		[ExcludeFromCoverage]
-		public string OpenEntrolment
+		public string OpenEnrollment
 		{
-			get => _openEntrolment;
+			get => _openEnrollment;
 			set
 			{
-				_openEntrolment = value;
-				OnPropertyChanged(nameof(OpenEntrolment));
+				_openEnrollment = value;
+				OnPropertyChanged(nameof(OpenEnrollment));
 			}
 		}
 
@@ -211,13 +211,13 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
                 {
                     ExecuteAPICall(() =>
                     {
-                        var learMoreExt = _opportunitiesService.GetExternshipsLearnMore(Opportunity.Name);
+                        var learnMore = _opportunitiesService.GetExternshipsLearnMore(Opportunity.Name);
                         var collaborators = _applicationInfoService.GetCollaborators();
                         var corporators = _applicationInfoService.GetCorporatePartners();
 
                         // The Learn More details are applied before collaborators and corporators,
                         // so the dates and table appear first.
-                        LoadLearnMore(learMoreExt);
+                        LoadLearnMore(learnMore);
                         LoadCollaborators(collaborators);
                         LoadCorporators(corporators);
                     });
@@ -231,7 +231,7 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 		/// </summary>
 		private async void LoadLearnMore(ExternshipLearnMore learnMore)
       {
-			OpenEntrolment = DateConverter.GetDateTimeShortFormatFriendly(learnMore.OpenEnrollment);
+			OpenEnrollment = DateConverter.GetDateTimeShortFormatFriendly(learnMore.OpenEnrollment);
 			ClosedEnrollment= DateConverter.GetDateTimeShortFormatFriendly(learnMore.ClosedEnrollment);
 			// The announcement date uses the format that includes the day, unlike the two
 			// enrollment dates.

@@ -136,8 +136,8 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
                     {
                         // All five service calls run one after another on one worker thread.
                         // Nothing is applied until all of them have returned.
-                        var scholarShips = _opportunitiesService.GetScholarships();
-                        var extherships = _opportunitiesService.GetExternships();
+                        var scholarships = _opportunitiesService.GetScholarships();
+                        var externships = _opportunitiesService.GetExternships();
                         var collaborators = _applicationInfoService.GetCollaborators();
                         var corporators = _applicationInfoService.GetCorporatePartners();
 
@@ -145,8 +145,8 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
                         // scholarship is expanded.
                         var learnMoreScholar = _opportunitiesService.GetScholarshipsLearnMore("aavmc");
 
-                        LoadScholarships(scholarShips);
-                        LoadExternships(extherships);
+                        LoadScholarships(scholarships);
+                        LoadExternships(externships);
                         LoadCollaborators(collaborators);
                         LoadCorporators(corporators);
 

@@ -28,10 +28,10 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 		private ScholarshipLearnMore _scholarshipLearnMore;
 		private bool _winnersVisibility;
 		private bool _enrollmentBannerVisibility;
-		private string _closedEntrollment;
+		private string _closedEnrollment;
 		private Command _goToSeeRecipients;
-		private string _openEntrollment;
-		private string _recipientAnnoucement;
+		private string _openEnrollment;
+		private string _recipientAnnouncement;
 		private HtmlWebViewSource _table;
 
 		public ScholarshipLearnMoreViewModel(INavigationService navigationService, IUserDialogs userDialogsService, IOpportunitiesService opportunitiesService, IApplicationInfoService applicationInfoService, ITranslationService translationService) : base(navigationService, userDialogsService, translationService)
@@ -45,10 +45,10 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 		[ExcludeFromCoverage]
 		public string ClosedEnrollment
 		{
-			get => _closedEntrollment;
+			get => _closedEnrollment;
 			set
 			{
-				_closedEntrollment = value;
+				_closedEnrollment = value;
 				OnPropertyChanged(nameof(ClosedEnrollment));
 			}
 		}
@@ -78,10 +78,10 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 		[ExcludeFromCoverage]
 		public string OpenEnrollment
 		{
-			get => _openEntrollment;
+			get => _openEnrollment;
 			set
 			{
-				_openEntrollment = value;
+				_openEnrollment = value;
 				OnPropertyChanged(nameof(OpenEnrollment));
 			}
 		}
@@ -98,13 +98,13 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 		}
 
 		[ExcludeFromCoverage]
-		public string RecipientAnnoucement
+		public string RecipientAnnouncement
 		{
-			get => _recipientAnnoucement;
+			get => _recipientAnnouncement;
 			set
 			{
-				_recipientAnnoucement = value;
-				OnPropertyChanged(nameof(RecipientAnnoucement));
+				_recipientAnnouncement = value;
+				OnPropertyChanged(nameof(RecipientAnnouncement));
 			}
 		}
 
@@ -166,11 +166,11 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 					{
 						// The dialog stays up until all three calls finish and their results have
 						// been applied.
-						var learMoreScholar = _opportunitiesService.GetScholarshipsLearnMore(Opportunity.Name);
+						var learnMore = _opportunitiesService.GetScholarshipsLearnMore(Opportunity.Name);
 						var collaborators = _applicationInfoService.GetCollaborators();
 						var corporators = _applicationInfoService.GetCorporatePartners();
 
-						LoadLearnMore(learMoreScholar);
+						LoadLearnMore(learnMore);
 						LoadCollaborators(collaborators);
 						LoadCorporators(corporators);
 					});
@@ -223,7 +223,7 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 			ClosedEnrollment = DateConverter.GetDateTimeShortFormatFriendly(learnMore.ClosedEnrollment);
 			// The announcement uses the plain short format without the day, which differs from the
 			// externship page.
-			RecipientAnnoucement = DateConverter.GetDateTimeShortFormat(learnMore.RecipientAnnouncement);
+			RecipientAnnouncement = DateConverter.GetDateTimeShortFormat(learnMore.RecipientAnnouncement);
 			ScholarshipLearnMore = learnMore;
 
 			// A new source object is assigned so that the Table notification fires and the web

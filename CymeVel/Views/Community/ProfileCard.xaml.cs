@@ -19,7 +19,7 @@ namespace CymeVel.Views.Community
 		public class ProfileItem
 		{
 			public string AvatarUrl { get; set; }
-			public IList<string> Bagdes { get; set; }
+			public IList<string> Badges { get; set; }
 			public string EducationalLevel { get; set; }
 			public string FirstName { get; set; }
 			public int GraduationYear { get; set; }
@@ -33,7 +33,7 @@ namespace CymeVel.Views.Community
 
 			public ProfileItem()
 			{
-				Bagdes = new List<string>();
+				Badges = new List<string>();
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace CymeVel.Views.Community
 			badgesStackLayout.Children.Clear();
 			int counter = 0;
 
-			foreach (string badge in Profile.Bagdes)
+			foreach (string badge in Profile.Badges)
 			{
 				counter++;
 
@@ -98,7 +98,7 @@ namespace CymeVel.Views.Community
 						HorizontalTextAlignment = TextAlignment.Center,
 						VerticalTextAlignment = TextAlignment.Center,
 						TextColor = (Color)Application.Current.Resources["OrangeCustom"],
-						Text = $"(+{Profile.Bagdes.Count - MAX_BADGES_COUNT})",
+						Text = $"(+{Profile.Badges.Count - MAX_BADGES_COUNT})",
 					});
 					break;
 				}

@@ -331,7 +331,7 @@ namespace CymeVel.ViewModel.CommunityViewModels.TabPages
                     LastName = item.LastName,
                     IsConnected = item.IsConnected,
                     AvatarUrl = item.AvatarUrl,
-                    Bagdes = item.Badges,
+                    Badges = item.Badges,
                     School = item.School,
                     EducationalLevel = item.EducationalLevel,
                     GraduationYear = item.Graduation ?? 0,
