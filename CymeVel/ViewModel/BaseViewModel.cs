@@ -406,7 +406,7 @@ namespace CymeVel.ViewModel
 
         #endregion
 
-        #region INotofyPropertyChanged
+        #region INotifyPropertyChanged
 
         public event PropertyChangedEventHandler PropertyChanged;
 

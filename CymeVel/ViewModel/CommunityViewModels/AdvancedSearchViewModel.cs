@@ -328,12 +328,12 @@ namespace CymeVel.ViewModel.CommunityViewModels
             _removeAddedInterestCommand ?? (_removeAddedInterestCommand = new Command<GuidNameModel>(ExecuteRemoveAddedInterestCommand));
         private void ExecuteRemoveAddedInterestCommand(object obj)
         {
-            if (obj is GuidNameModel idNameModel)
+            if (obj is GuidNameModel interest)
             {
-                AddedInterests.Value.Remove(idNameModel);
+                AddedInterests.Value.Remove(interest);
                 AddedInterests.Value = AddedInterests.Value.ToList();
                 Options.Interests = AddedInterests.Value.Select(m => m.Guid).ToArray();
-                Interests.Add(idNameModel);
+                Interests.Add(interest);
             }
         }
 
@@ -409,9 +409,9 @@ namespace CymeVel.ViewModel.CommunityViewModels
             }
         }
 
-        private void UpdateRecipientOption(RecipientsEnum r, bool value)
+        private void UpdateRecipientOption(RecipientsEnum recipient, bool value)
         {
-            switch (r)
+            switch (recipient)
             {
                 case RecipientsEnum.AABP:
                     Options.Recipient.Aabp = value;

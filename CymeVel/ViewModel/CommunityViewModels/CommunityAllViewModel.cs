@@ -108,20 +108,20 @@ namespace CymeVel.ViewModel.CommunityViewModels
                                 // The query text is always empty here, so this lists members
                                 // filtered only by search type. Typed searches go to the results
                                 // page instead.
-                                foreach (var i in _communityService
+                                foreach (var user in _communityService
                                     .GetUsersByQuery(pageIndex * pageSize, pageSize, "", searchTypeEnum).ToList())
                                 {
                                     items.Add(new ProfileItem
                                     {
-                                        Id = i.Id,
-                                        FirstName = i.FirstName,
-                                        LastName = i.LastName,
-                                        IsConnected = i.IsConnected,
-                                        AvatarUrl = i.AvatarUrl,
-                                        Badges = i.Badges,
-                                        School = i.University,
-                                        EducationalLevel = i.EducationalLevel,
-                                        GraduationYear = i.GraduationYear
+                                        Id = user.Id,
+                                        FirstName = user.FirstName,
+                                        LastName = user.LastName,
+                                        IsConnected = user.IsConnected,
+                                        AvatarUrl = user.AvatarUrl,
+                                        Badges = user.Badges,
+                                        School = user.University,
+                                        EducationalLevel = user.EducationalLevel,
+                                        GraduationYear = user.GraduationYear
                                     });
                                 }
                             });

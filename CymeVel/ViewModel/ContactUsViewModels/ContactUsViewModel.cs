@@ -146,7 +146,7 @@ namespace CymeVel.ViewModel.ContactUsViewModels
 
         private void RecreateTopicsSelectList(IList<Topic> topics)
         {
-            var topicsNamesList = topics.Select(eduLevel => eduLevel.Name).ToList();
+            var topicsNamesList = topics.Select(topic => topic.Name).ToList();
             TopicsSelectList.Value = new ObservableCollection<string>(topicsNamesList);
         }
 

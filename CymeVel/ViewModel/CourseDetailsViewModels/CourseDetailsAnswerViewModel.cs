@@ -108,14 +108,14 @@ namespace CymeVel.ViewModel.CourseDetailsViewModels
 
                 // If the API call failed and Question is still null, this throws inside the
                 // background task.
-                foreach (var x in Question.Answers)
+                foreach (var answer in Question.Answers)
                 {
                     result.Add(new CheckboxWithTextElement
                     {
-                        Id = x.Id,
-                        Text = x.Name,
+                        Id = answer.Id,
+                        Text = answer.Name,
                         Checked = false,
-                        Percentage = Math.Round(x.Percentage * 100, 0),
+                        Percentage = Math.Round(answer.Percentage * 100, 0),
                         PercentageVisibility = percentageVisibility
                     });
                 }

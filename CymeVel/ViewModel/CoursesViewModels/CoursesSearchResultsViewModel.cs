@@ -56,17 +56,17 @@ namespace CymeVel.ViewModel.CoursesViewModels
 
                 ExecuteAPICall(() =>
                 {
-                    foreach (var value in _coursesService.SearchCourses(searchText))
+                    foreach (var course in _coursesService.SearchCourses(searchText))
                         elements.Add(new CoursesVerticalElement
                         {
-                            Category = value.Category,
-                            Color = ColorHelper.FromHex(value.Color),
-                            CompletedModulesCount = value.CompletedModulesCount,
-                            LastAttempt = value.LastAttempt,
-                            Name = value.Title,
-                            TotalModulesCount = value.AllModulesCount,
-                            Id = value.Id,
-                            IconUrl = value.IconUrl
+                            Category = course.Category,
+                            Color = ColorHelper.FromHex(course.Color),
+                            CompletedModulesCount = course.CompletedModulesCount,
+                            LastAttempt = course.LastAttempt,
+                            Name = course.Title,
+                            TotalModulesCount = course.AllModulesCount,
+                            Id = course.Id,
+                            IconUrl = course.IconUrl
                         });
                 });
             });

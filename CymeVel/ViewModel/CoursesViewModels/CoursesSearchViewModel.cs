@@ -192,9 +192,9 @@ namespace CymeVel.ViewModel.CoursesViewModels
             EducationalLevels = new ObservableCollection<string>(strEduLevels);
         }
 
-        private void LoadEmploymentStatuses(IList<BusinessLogic.Models.API.Courses.Output.EmploymentStatus> finStatuses)
+        private void LoadEmploymentStatuses(IList<BusinessLogic.Models.API.Courses.Output.EmploymentStatus> empStatuses)
         {
-            var strEmpStatuses = finStatuses.Select(finStatues => finStatues.Name).ToList();
+            var strEmpStatuses = empStatuses.Select(empStatus => empStatus.Name).ToList();
             EmploymentStatuses = new ObservableCollection<string>(strEmpStatuses);
         }
 
@@ -219,12 +219,12 @@ namespace CymeVel.ViewModel.CoursesViewModels
                 ExecuteAPICall(() =>
                 {
                     var eduLevels = _coursesService.GetEducationLevels();
-                    var finStatuses = _coursesService.GetEmploymentStatuses();
-                    var finncStatuses = _coursesService.GetFinancialStatuses();
+                    var empStatuses = _coursesService.GetEmploymentStatuses();
+                    var finStatuses = _coursesService.GetFinancialStatuses();
 
                     LoadEducationalLevels(eduLevels);
-                    LoadEmploymentStatuses(finStatuses);
-                    LoadFinancialStatuses(finncStatuses);
+                    LoadEmploymentStatuses(empStatuses);
+                    LoadFinancialStatuses(finStatuses);
                 });
             });
         }

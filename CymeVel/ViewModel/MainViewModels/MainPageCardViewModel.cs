@@ -77,10 +77,10 @@ namespace CymeVel.ViewModel.MainViewModels
                 try
                 {
                     int index = action.LastIndexOf("id=", StringComparison.Ordinal);
-                    string name = action.Substring(index + 3);
+                    string id = action.Substring(index + 3);
                     // A missing or non-numeric id makes the parse throw, and the handler then
                     // falls back to the full course list.
-                    NavigationService.NavigateTo(AppPages.CourseDetailsModulesPage, int.Parse(name));
+                    NavigationService.NavigateTo(AppPages.CourseDetailsModulesPage, int.Parse(id));
                 }
                 catch (Exception ex)
                 {

@@ -299,8 +299,8 @@ namespace CymeVel.ViewModel.MainViewModels
         {
           ExecuteAPICall(() =>
           {
-            var course = _coursesService.GetCourses();
-            LoadAllCourses(course);
+            var courses = _coursesService.GetCourses();
+            LoadAllCourses(courses);
           });
         }
       );
@@ -344,9 +344,8 @@ namespace CymeVel.ViewModel.MainViewModels
         {
           ExecuteAPICall(() =>
           {
-            // The variable is named banners, but it holds the podcast menu response.
-            var banners = _scrubChatService.GetScrubChatMainMenuList();
-            LoadScrubChatPodcasts(banners);
+            var scrubChatMenu = _scrubChatService.GetScrubChatMainMenuList();
+            LoadScrubChatPodcasts(scrubChatMenu);
           });
         }
       );
@@ -465,16 +464,16 @@ namespace CymeVel.ViewModel.MainViewModels
 
       AllCourses = new ObservableCollection<AllCoursesHorizontalElement>(temp);
     }
-    private void LoadCommunity(IList<CommunityEntry> communiteis)
+    private void LoadCommunity(IList<CommunityEntry> communities)
     {
       IList<CommunityHorizontalElement> temp = new List<CommunityHorizontalElement>();
 
-      foreach (var communiteitem in communiteis)
+      foreach (var community in communities)
         temp.Add(new CommunityHorizontalElement
         {
-          Icon = communiteitem.ImageUrl,
-          TitleText = communiteitem.Name,
-          Action = communiteitem.Action
+          Icon = community.ImageUrl,
+          TitleText = community.Name,
+          Action = community.Action
         });
 
       AllCommunities = new ObservableCollection<CommunityHorizontalElement>(temp);

@@ -249,16 +249,16 @@ namespace CymeVel.ViewModel.MyProfileViewModels
             PasswordConfirmation = new ObservableProperty<string>(x =>
             {
                 IList<string> errors = new List<string>();
-                string p = Password.Value;
+                string password = Password.Value;
 
                 // Null and empty are treated alike, so an untouched confirmation matches an
                 // untouched password.
-                if (p == null) p = string.Empty;
+                if (password == null) password = string.Empty;
                 if (x == null) x = string.Empty;
 
                 CurrentPassword.Validate();
 
-                if (x != p) errors.Add("Your password does not match.");
+                if (x != password) errors.Add("Your password does not match.");
 
                 return ValidationInfo.Create(errors);
             });
@@ -622,16 +622,16 @@ namespace CymeVel.ViewModel.MyProfileViewModels
                         }
                     };
                     IList<Input.Job> updateJobs = new List<Input.Job>();
-                    foreach (var f in Jobs.Value)
+                    foreach (var job in Jobs.Value)
                         updateJobs.Add(new Input.Job
                         {
-                            City = f.City,
-                            Company = f.Company,
-                            Id = f.Id,
-                            State = f.State,
-                            Title = f.Title,
-                            StartYear = f.StartYear,
-                            EndYear = f.EndYear
+                            City = job.City,
+                            Company = job.Company,
+                            Id = job.Id,
+                            State = job.State,
+                            Title = job.Title,
+                            StartYear = job.StartYear,
+                            EndYear = job.EndYear
                         });
                     var updateAdditionalInfo = new Input.AdditionalInfo
                     {

@@ -689,9 +689,9 @@ namespace CymeVel.ViewModel.RegisterViewModels
                 // Only the first error is shown, and only when its text is non-empty.
                 if (BeginCreateValidationInfo.Errors.Count >= 1)
                 {
-                    var errors = BeginCreateValidationInfo.Errors.FirstOrDefault();
-                    if (!string.IsNullOrEmpty(errors.Value))
-                        UserDialogsService.Alert(errors.Value, okText: "Ok");
+                    var error = BeginCreateValidationInfo.Errors.FirstOrDefault();
+                    if (!string.IsNullOrEmpty(error.Value))
+                        UserDialogsService.Alert(error.Value, okText: "Ok");
                 }
             }
             else if (BeginCreateValidationInfo.Status && BeginCreateValidationInfo.IsUMMRegistrationRequired == false)
@@ -819,9 +819,9 @@ namespace CymeVel.ViewModel.RegisterViewModels
             }
             else if (ProfileCreateValidationInfo.Errors.Count >= 1)
             {
-                var errors = ProfileCreateValidationInfo.Errors.FirstOrDefault();
-                if (!string.IsNullOrEmpty(errors.Value))
-                    UserDialogsService.Alert(errors.Value, okText: "Ok");
+                var error = ProfileCreateValidationInfo.Errors.FirstOrDefault();
+                if (!string.IsNullOrEmpty(error.Value))
+                    UserDialogsService.Alert(error.Value, okText: "Ok");
             }
         }
     }

@@ -373,19 +373,19 @@ namespace CymeVel.ViewModel.ScrubChatViewModels
 
             // Sorting descending picks the nearest lower episode, e.g. from episode 5 among 1,3,4
             // it returns 4.
-            var nextPodcast = Podcasts.OrderByDescending(p => p.EpisodeNumber).FirstOrDefault(p => p.EpisodeNumber < Podcast.Value.EpisodeNumber);
+            var prevPodcast = Podcasts.OrderByDescending(p => p.EpisodeNumber).FirstOrDefault(p => p.EpisodeNumber < Podcast.Value.EpisodeNumber);
 
-            if (nextPodcast == null)
+            if (prevPodcast == null)
             {
-                var nextSeason = GetPrevSeason();
-                if (nextSeason != null)
+                var prevSeason = GetPrevSeason();
+                if (prevSeason != null)
                 {
                     // Going back across seasons lands on the last episode of the previous season.
-                    nextPodcast = nextSeason.Podcasts.OrderBy(p => p.EpisodeNumber).LastOrDefault();
+                    prevPodcast = prevSeason.Podcasts.OrderBy(p => p.EpisodeNumber).LastOrDefault();
                 }
             }
 
-            return nextPodcast;
+            return prevPodcast;
         }
 
         private ApiScrubChatSeasonResponse GetPrevSeason()

@@ -39,8 +39,8 @@ namespace CymeVel.ViewModel.WhoWeAreViewModels
 		{
 			// The command parameter must be a Presenter; any other bound item makes this cast
 			// throw.
-			var author = (Presenter)obj;
-			NavigationService.NavigateTo(AppPages.WhoWeAreContributorPage, author);
+			var contributor = (Presenter)obj;
+			NavigationService.NavigateTo(AppPages.WhoWeAreContributorPage, contributor);
 		}
 
 		private async Task LoadData()

@@ -302,23 +302,23 @@ namespace CymeVel.ViewModel.CommunityViewModels.TabPages
             Items.Value = new List<ApiChatConversationResponse>();
         }
 
-        private void ChatHubService_Message(object sender, ApiChatMessageResponse m)
+        private void ChatHubService_Message(object sender, ApiChatMessageResponse message)
         {
             // In search mode, or for a conversation not yet loaded, the list is reloaded from the
             // first page instead of patched locally.
-            if (IsSearchModeActive || !Items.Value.Any(c => c.ObjectId == m.ConversationId))
+            if (IsSearchModeActive || !Items.Value.Any(c => c.ObjectId == message.ConversationId))
             {
                 SearchConversations();
                 return;
             }
 
             var tempList = Items.Value.ToList();
-            var conversation = tempList.First(c => c.ObjectId == m.ConversationId);
-            conversation.LastMessage = m.Message;
-            conversation.LastMessageDate = m.SendDate;
-            conversation.LastMessageUserName = m.FromUser;
+            var conversation = tempList.First(c => c.ObjectId == message.ConversationId);
+            conversation.LastMessage = message.Message;
+            conversation.LastMessageDate = message.SendDate;
+            conversation.LastMessageUserName = message.FromUser;
             // Only messages from someone other than the current user mark the conversation unread.
-            conversation.HasUnreadMessages = m.FromUserId != settingsService.UserId;
+            conversation.HasUnreadMessages = message.FromUserId != settingsService.UserId;
 
             // Re-sorting newest first moves the updated conversation to the top.
             tempList = tempList.OrderByDescending(c => c.LastMessageDate).ToList();
