@@ -24,7 +24,7 @@ namespace CymeVel.Converters
 
             var screenHeight = App.ScreenHeight;
             // 10% of the screen height. Example: 800 gives 80.
-            float result = 0.1f * (float)screenHeight;
+            float result = 0.1f * screenHeight;
             return result;
         }
 

@@ -337,9 +337,9 @@ namespace CymeVel.ViewModel.CommunityViewModels
         private void OnTabIndexChanged()
         {
             SetImagesPathAndColors((CommunityTab)ActiveTabIndex);
-            // This check against 4 must stay in step with the one in ExecuteAddClickCommand, or
+            // This Inbox check must stay in step with the one in ExecuteAddClickCommand, or
             // the add button could show without doing anything.
-            FloatingAddButtonVisible = ActiveTabIndex == 4;
+            FloatingAddButtonVisible = ActiveTabIndex == (int)CommunityTab.Inbox;
         }
 
         private void SetImagesPathAndColors(CommunityTab tab)
@@ -402,7 +402,7 @@ namespace CymeVel.ViewModel.CommunityViewModels
             // The debounce key is the command parameter, so it must be a string.
             if (!EventDebouncer.ShouldBounce((string)o)) return;
 
-            if(ActiveTabIndex == 4)
+            if(ActiveTabIndex == (int)CommunityTab.Inbox)
             {
                 NavigationService.NavigateTo(AppPages.ChatUserSearchPage);
             }

@@ -102,7 +102,7 @@ namespace CymeVel.ViewModel.ContactUsViewModels
 
             // The picker holds only names, so the topic is found again by name; with duplicate
             // names the first one wins.
-            var topic = topics.FirstOrDefault(x => x.Name == (string)SelectedTopic);
+            var topic = topics.FirstOrDefault(x => x.Name == SelectedTopic.Value);
 
             if (topic == null)
             {
@@ -115,7 +115,7 @@ namespace CymeVel.ViewModel.ContactUsViewModels
             await Task.Run(() =>
             {
                 using var loading = UserDialogsService.Loading("Loading");
-                ExecuteAPICall(() => { messageService.SendMessage((string)Message, topic.Id, deviceInfoService.GetInformation()); sent = true; });
+                ExecuteAPICall(() => { messageService.SendMessage(Message.Value, topic.Id, deviceInfoService.GetInformation()); sent = true; });
             });
 
             if (!sent)

@@ -164,7 +164,7 @@ namespace CymeVel.ViewModel.CourseDetailsViewModels
 
             IsExpanded.Value = !IsExpanded.Value;
             // Scrolls only on expanding, not on collapsing.
-            if ((bool)IsExpanded)
+            if (IsExpanded.Value)
             {
                 ScrollToTranscript();
             }

@@ -48,8 +48,7 @@ namespace CymeVel.ViewModel.CoursesViewModels
             // when the using block ends, after grouping.
             await Task.Run(() =>
             {
-                var customProgressDialog = UserDialogsService.Loading("Loading", null);
-                using (customProgressDialog)
+                using (UserDialogsService.Loading("Loading", null))
                 {
                     ExecuteAPICall(() =>
                     {

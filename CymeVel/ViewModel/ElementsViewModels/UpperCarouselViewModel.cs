@@ -120,8 +120,7 @@ namespace CymeVel.ViewModel.ElementsViewModels
 
             // The tap goes through only when ShouldBounce returns true for this key, which keeps
             // repeated taps from navigating more than once.
-            var shouldBounce = EventDebouncer.ShouldBounce("UpperCarouselCommand");
-            if (!shouldBounce) return;
+            if (!EventDebouncer.ShouldBounce("UpperCarouselCommand")) return;
             
             AppPages.TryParse(classId, out AppPages page);
             NavigationService.NavigateTo(page, null);

@@ -80,7 +80,7 @@ namespace CymeVel.ViewModel.OpportunitiesViewModels
 
             // On Android a segment containing "complete" is ignored here, so the form never
             // triggers the complete navigation on that platform.
-            if (Device.RuntimePlatform == "Android" && concreteWhere.Contains("complete"))
+            if (Device.RuntimePlatform == Device.Android && concreteWhere.Contains("complete"))
             {
                 return;
             }
