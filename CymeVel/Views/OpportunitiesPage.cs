@@ -14,15 +14,15 @@ namespace CymeVel.Views
         }
         
         /// <summary>
-        /// The winners and learn-more view models are refreshed before name reaches the
+        /// The winners and learn-more view models are refreshed before expandCardName reaches the
         /// Opportunities view model.
         /// </summary>
-        public OpportunitiesPage(string name)
+        public OpportunitiesPage(string expandCardName)
         {
             InitializeComponent();
             ViewModelLocator.RefreshWinners();
             ViewModelLocator.RefreshLearnMore();
-            ViewModelLocator.Opportunities.OnParameterArrived(name);
+            ViewModelLocator.Opportunities.OnParameterArrived(expandCardName);
         }
         
         /// <summary>

@@ -75,11 +75,11 @@ namespace CymeVel.Views.Chat
 			messageDateLabel.Text = !isToday ? Item.SendDate.ToLocalTime().ToString("hh:mm tt MMM dd, yyyy") : Item.SendDate.ToLocalTime().ToString("hh:mm tt");
 			bubble.BackgroundColor = MyId == Item.FromUserId ? orangeCustomAlpha10Color : greyColor;
 			// The spacer is shown only for the user's own messages.
-			spacer.IsVisible = MyId == Item.FromUserId ? true : false;
+			spacer.IsVisible = MyId == Item.FromUserId;
 		}
 
 		/// <summary>
-		/// Bidable property - community Translation
+		/// Bindable property - community Translation
 		/// </summary>
 		public static readonly BindableProperty CommunityTranslationProperty =
 			BindableProperty.Create(
@@ -95,7 +95,7 @@ namespace CymeVel.Views.Chat
 		}
 
 		/// <summary>
-		/// Bidable property - my ID
+		/// Bindable property - my ID
 		/// </summary>
 		public static readonly BindableProperty MyIdProperty =
 			BindableProperty.Create(

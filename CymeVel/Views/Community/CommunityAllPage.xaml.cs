@@ -16,8 +16,9 @@ namespace CymeVel.Views.Community
             // Filters are rebuilt for each page instance, so state from another community page
             // does not carry over.
             ViewModelLocator.RefreshFilters();
-            // Search type 0 is shared with MyCommunityPage; the shared-interests page uses 3.
-            ViewModelLocator.Filters.SearchType = 0;
+            // Search type Relevancy is shared with MyCommunityPage; the shared-interests page uses
+            // CommunitySchool.
+            ViewModelLocator.Filters.SearchType = (int)FilterType.Relevancy;
             LoadFilters();
         }
 

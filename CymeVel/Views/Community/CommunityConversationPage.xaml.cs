@@ -12,14 +12,14 @@ namespace CymeVel.Views.Community
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CommunityConversationPage
     {
-        public CommunityConversationPage(ConversationNavigationParams e)
+        public CommunityConversationPage(ConversationNavigationParams navigationParams)
         {
             InitializeComponent();
 
             // Scroll events are hooked before the parameter arrives, so scrolling caused by the
             // first load reaches the view model.
             ListView.Scrolled += ListView_Scrolled;
-            ViewModelLocator.CommunityConversation.OnParameterArrived(e);            
+            ViewModelLocator.CommunityConversation.OnParameterArrived(navigationParams);            
             ViewModelLocator.CommunityConversation.ScrollToBottom = ScrollToBottom;
             // The view model can ask to scroll to a message without knowing the ListView; ScrollTo
             // must run on the main thread.

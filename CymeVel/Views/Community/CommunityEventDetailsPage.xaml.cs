@@ -20,12 +20,12 @@ namespace CymeVel.Views.Community
         }
 
 
-        public CommunityEventDetailsPage(CommunityEvent e)
+        public CommunityEventDetailsPage(CommunityEvent communityEvent)
         {
             InitializeComponent();
             // The event reaches the view model after InitializeComponent, when the bindings
             // already exist.
-            ViewModelLocator.EventDetails.OnParameterArrived(e);
+            ViewModelLocator.EventDetails.OnParameterArrived(communityEvent);
         }
     }
 }

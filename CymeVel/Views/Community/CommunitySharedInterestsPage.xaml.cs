@@ -14,9 +14,9 @@ namespace CymeVel.Views.Community
         {
             InitializeComponent();
             ViewModelLocator.RefreshFilters();
-            // Search type 3 distinguishes shared-interest searches from the type 0 used by the all
-            // and my-community pages.
-            ViewModelLocator.Filters.SearchType = 3;
+            // Search type CommunitySchool distinguishes shared-interest searches from the Relevancy
+            // type used by the all and my-community pages.
+            ViewModelLocator.Filters.SearchType = (int)FilterType.CommunitySchool;
             LoadFilters();
         }
 

@@ -14,7 +14,7 @@ namespace CymeVel.Views.Community
         {
             InitializeComponent();
             ViewModelLocator.RefreshFilters();
-            ViewModelLocator.Filters.SearchType = 0;
+            ViewModelLocator.Filters.SearchType = (int)FilterType.Relevancy;
             LoadFilters();
         }
 

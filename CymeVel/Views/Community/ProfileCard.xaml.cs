@@ -133,7 +133,7 @@ namespace CymeVel.Views.Community
 		}
 
 		/// <summary>
-		/// Bidable property - community Translation
+		/// Bindable property - community Translation
 		/// </summary>
 		public static readonly BindableProperty CommunityTranslationProperty =
 			BindableProperty.Create(

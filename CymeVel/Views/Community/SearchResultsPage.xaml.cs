@@ -56,7 +56,7 @@ namespace CymeVel.Views.Community
                 },
                 new FiltersRadioGroupView.FilterCheckboxWithTextElement
                 {
-                    Id = (int)SearchFiltersType.AlphabeticOrded,
+                    Id = (int)SearchFiltersType.AlphabeticOrder,
                     Text = "Show by alphabetic order"
                 },
                 new FiltersRadioGroupView.FilterCheckboxWithTextElement

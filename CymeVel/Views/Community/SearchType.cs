@@ -16,7 +16,7 @@ namespace CymeVel.Views.Community
     public enum SearchFiltersType
     {
         ByRelevance = (int)FilterType.Relevancy,
-        AlphabeticOrded = (int)FilterType.Alphabetic,
+        AlphabeticOrder = (int)FilterType.Alphabetic,
         MostActive = (int)FilterType.Active
     }
 }

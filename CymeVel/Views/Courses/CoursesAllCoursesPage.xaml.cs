@@ -73,8 +73,8 @@ namespace CymeVel.Views.Courses
             stackCat.Refresh(categories);
             // Clearing first makes the next assignment a change even when the same category is
             // chosen again.
-            stackCat.ChoosenCategory = string.Empty;
-            stackCat.ChoosenCategory = categoryName;
+            stackCat.ChosenCategory = string.Empty;
+            stackCat.ChosenCategory = categoryName;
         }
 
     }

@@ -41,10 +41,10 @@ namespace CymeVel.Views.Elements
             backgroundImage.IsVisible = true;
 
             const uint rate = 16;
-            uint step = 2000;
-            var secondAnimation = new Animation(x => backgroundImage.Opacity = x, 0, 1, Easing.CubicInOut, null);
+            uint length = 2000;
+            var fadeIn = new Animation(x => backgroundImage.Opacity = x, 0, 1, Easing.CubicInOut, null);
 
-            secondAnimation.Commit(this, "animation", rate, step, null, null, null);
+            fadeIn.Commit(this, "animation", rate, length, null, null, null);
         }
 
         /// <summary>

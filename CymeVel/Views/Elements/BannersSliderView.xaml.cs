@@ -57,7 +57,7 @@ namespace CymeVel.Views.Elements
             CarouselView.Position = Grid.GetColumn((Button)sender);
         }
 
-        private void CarouselView_PositionSelected(object sender, PositionChangedEventArgs e)
+        private void CarouselView_PositionChanged(object sender, PositionChangedEventArgs e)
         {
             // Position can change before any banners are set; nothing is highlighted or animated
             // then.

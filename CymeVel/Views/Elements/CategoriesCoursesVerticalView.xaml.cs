@@ -40,22 +40,22 @@ namespace CymeVel.Views.Elements
             }
         }
 
-        public static readonly BindableProperty ChoosenCategoryProperty =
-            BindableProperty.Create("ChoosenCategory", typeof(string), typeof(CategoriesCoursesVerticalView), "", BindingMode.TwoWay, propertyChanged: ChoosenCategoryPropertyChanged);
+        public static readonly BindableProperty ChosenCategoryProperty =
+            BindableProperty.Create("ChosenCategory", typeof(string), typeof(CategoriesCoursesVerticalView), "", BindingMode.TwoWay, propertyChanged: ChosenCategoryPropertyChanged);
 
-        public string ChoosenCategory
+        public string ChosenCategory
         {
             get
             {
-                return (string)GetValue(ChoosenCategoryProperty);
+                return (string)GetValue(ChosenCategoryProperty);
             }
             set
             {
-                SetValue(ChoosenCategoryProperty, value);
+                SetValue(ChosenCategoryProperty, value);
             }
         }
 
-        protected virtual void OnChoosenCategoryChanged(string oldValue)
+        protected virtual void OnChosenCategoryChanged(string oldValue)
         {
             // Every child of Stack is cast to CourseCategoryView, which holds because
             // OnItemsSourceChanged adds only that type.
@@ -63,7 +63,7 @@ namespace CymeVel.Views.Elements
             {
                 var viewItem = item as CourseCategoryView;
 
-                if (viewItem.Name == this.ChoosenCategory)
+                if (viewItem.Name == this.ChosenCategory)
                 {
                     // Runs the tap handler only while SecondaryContent is not shown, so choosing
                     // an already expanded category leaves it as it is.
@@ -89,10 +89,10 @@ namespace CymeVel.Views.Elements
             }
         }
 
-        private static void ChoosenCategoryPropertyChanged(BindableObject bindableObject, object oldValue, object newValue)
+        private static void ChosenCategoryPropertyChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
             var control = (CategoriesCoursesVerticalView)bindableObject;
-            control.OnChoosenCategoryChanged((string)oldValue);
+            control.OnChosenCategoryChanged((string)oldValue);
         }
 
         public static readonly BindableProperty PositionYProperty =

@@ -89,15 +89,15 @@ namespace CymeVel.Views.Elements
             set => SetValue(TextProperty, value);
         }
 
-        protected virtual void OnTextChanged(string oldMaximumValue)
+        protected virtual void OnTextChanged(string oldValue)
         {
             UpdateText();
         }
 
-        private static void TextChanged(BindableObject bindable, object oldMaximumValue,
-                                             object newMaximumValue)
+        private static void TextChanged(BindableObject bindable, object oldValue,
+                                             object newValue)
         {
-            (bindable as CheckboxWithTextView).OnTextChanged(oldMaximumValue as string);
+            (bindable as CheckboxWithTextView).OnTextChanged(oldValue as string);
         }
 
         public string Percentage
@@ -106,15 +106,15 @@ namespace CymeVel.Views.Elements
             set => SetValue(PercentageProperty, value);
         }
 
-        protected virtual void OnPercentageChanged(string oldMaximumValue)
+        protected virtual void OnPercentageChanged(string oldValue)
         {
             UpdatePercentage();
         }
 
-        private static void PercentageChanged(BindableObject bindable, object oldMaximumValue,
-                                             object newMaximumValue)
+        private static void PercentageChanged(BindableObject bindable, object oldValue,
+                                             object newValue)
         {
-            (bindable as CheckboxWithTextView).OnPercentageChanged(oldMaximumValue as string);
+            (bindable as CheckboxWithTextView).OnPercentageChanged(oldValue as string);
         }
 
         public bool Checked
@@ -127,15 +127,15 @@ namespace CymeVel.Views.Elements
         /// Every change of Checked goes through UpdateChecked, so the inner checkbox is written
         /// only from there.
         /// </summary>
-        protected virtual void OnCheckedChanged(bool oldMaximumValue)
+        protected virtual void OnCheckedChanged(bool oldValue)
         {
             UpdateChecked();
         }
 
-        private static void CheckedChanged(BindableObject bindable, object oldMaximumValue,
-                                             object newMaximumValue)
+        private static void CheckedChanged(BindableObject bindable, object oldValue,
+                                             object newValue)
         {
-            (bindable as CheckboxWithTextView).OnCheckedChanged((bool)oldMaximumValue);
+            (bindable as CheckboxWithTextView).OnCheckedChanged((bool)oldValue);
         }
 
         public bool PercentageVisibility
@@ -144,15 +144,15 @@ namespace CymeVel.Views.Elements
             set => SetValue(PercentageVisibilityProperty, value);
         }
 
-        protected virtual void OnPercentageVisibilityChanged(bool oldMaximumValue)
+        protected virtual void OnPercentageVisibilityChanged(bool oldValue)
         {
             UpdateVisibility();
         }
 
-        private static void PercentageVisibilityChanged(BindableObject bindable, object oldMaximumValue,
-                                             object newMaximumValue)
+        private static void PercentageVisibilityChanged(BindableObject bindable, object oldValue,
+                                             object newValue)
         {
-            (bindable as CheckboxWithTextView).OnPercentageVisibilityChanged((bool)oldMaximumValue);
+            (bindable as CheckboxWithTextView).OnPercentageVisibilityChanged((bool)oldValue);
         }
 
         public int AnswerId
@@ -161,14 +161,14 @@ namespace CymeVel.Views.Elements
             set => SetValue(AnswerIdProperty, value);
         }
 
-        protected virtual void OnAnswerIdChanged(int oldMaximumValue)
+        protected virtual void OnAnswerIdChanged(int oldValue)
         {
         }
 
-        private static void AnswerIdChanged(BindableObject bindable, object oldMaximumValue,
-                                             object newMaximumValue)
+        private static void AnswerIdChanged(BindableObject bindable, object oldValue,
+                                             object newValue)
         {
-            (bindable as CheckboxWithTextView).OnAnswerIdChanged((int)oldMaximumValue);
+            (bindable as CheckboxWithTextView).OnAnswerIdChanged((int)oldValue);
         }
     }
 }

@@ -114,8 +114,8 @@ namespace CymeVel.Views.Elements
             {
                 // The cast truncates toward zero: 36 hours gives 1.5 days, shown as "1d ago". A
                 // LastAttempt under a day in the future also shows "0d ago".
-                var completionDays = (int) (SystemTime.Current - Course.LastAttempt.Value).TotalDays;
-                LastAttemptLabel.Text = string.Format("{0}d ago", completionDays);
+                var daysSinceLastAttempt = (int) (SystemTime.Current - Course.LastAttempt.Value).TotalDays;
+                LastAttemptLabel.Text = string.Format("{0}d ago", daysSinceLastAttempt);
             }
             else LastAttemptLabel.Text = string.Empty;
         }

@@ -13,7 +13,7 @@ namespace CymeVel.Views.Elements
         public static readonly BindableProperty CoursesProperty =
             BindableProperty.Create(nameof(Courses), typeof(IEnumerable<CourseCardView.CourseItem>),
                                     typeof(CourseCategoryView), default(IEnumerable<CourseCardView.CourseItem>),
-                                    propertyChanged: ItemsSourcePropertyChanged);
+                                    propertyChanged: CoursesPropertyChanged);
 
         public static readonly BindableProperty NameProperty =
             BindableProperty.Create(nameof(Name), typeof(string),
@@ -89,14 +89,14 @@ namespace CymeVel.Views.Elements
             set => SetValue(CoursesProperty, value);
         }
 
-        public virtual void OnItemsSourceChanged(IEnumerable<CourseCardView.CourseItem> oldValue, IEnumerable<CourseCardView.CourseItem> newValue)
+        public virtual void OnCoursesChanged(IEnumerable<CourseCardView.CourseItem> oldValue, IEnumerable<CourseCardView.CourseItem> newValue)
         {
             UpdateCourses();
         }
 
-        private static void ItemsSourcePropertyChanged(BindableObject bindableObject, object oldValue, object newValue)
+        private static void CoursesPropertyChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
-            ((CourseCategoryView)bindableObject).OnItemsSourceChanged((IEnumerable<CourseCardView.CourseItem>)oldValue, (IEnumerable<CourseCardView.CourseItem>)newValue);
+            ((CourseCategoryView)bindableObject).OnCoursesChanged((IEnumerable<CourseCardView.CourseItem>)oldValue, (IEnumerable<CourseCardView.CourseItem>)newValue);
         }
 
         public string Name

@@ -10,8 +10,8 @@ namespace CymeVel.Views.Elements
     [ExcludeFromCoverage]
     public class FilterCheckbox : SvgCachedImage
     {
-        private const string CheckboxCheckedImage = "resource://CymeVel.Resources.ic_radio_unchecked.svg";
-        private const string CheckboxUnCheckedImage = "resource://CymeVel.Resources.ic_radio_button_checked.svg";
+        private const string RadioUncheckedImage = "resource://CymeVel.Resources.ic_radio_unchecked.svg";
+        private const string RadioCheckedImage = "resource://CymeVel.Resources.ic_radio_button_checked.svg";
 
         public event EventHandler<bool> CheckedChanged;
 
@@ -24,8 +24,7 @@ namespace CymeVel.Views.Elements
         {
             // The change callback does not run for the default value, so the initial image is set
             // here.
-            Source = Checked ? CheckboxCheckedImage : CheckboxUnCheckedImage;
-            var tap = new TapGestureRecognizer();
+            Source = Checked ? RadioUncheckedImage : RadioCheckedImage;
 
 
             PropertyChanged += OnPropertyChanged;
@@ -54,8 +53,8 @@ namespace CymeVel.Views.Elements
                 element.Checked = newValue as bool? ?? false;
                 // A value that is not a bool counts as false.
                 element.Source = newValue as bool? ?? false
-                    ? CheckboxCheckedImage
-                    : CheckboxUnCheckedImage;
+                    ? RadioUncheckedImage
+                    : RadioCheckedImage;
             }
         }
 

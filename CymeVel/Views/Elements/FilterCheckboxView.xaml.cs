@@ -23,14 +23,14 @@ namespace CymeVel.Views.Elements
         /// <summary>
         /// Copies the new Text to the inner label. The old value passed in is ignored.
         /// </summary>
-        protected virtual void OnTextChanged(string oldMaximumValue)
+        protected virtual void OnTextChanged(string oldValue)
         {
             UpdateText();
         }
 
-        static void TextChanged(BindableObject bindableObject, object oldMaximumValue, object newMaximumValue)
+        static void TextChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
-            (bindableObject as FilterCheckboxView).OnTextChanged((string)oldMaximumValue);
+            (bindableObject as FilterCheckboxView).OnTextChanged((string)oldValue);
         }
 
         void UpdateText()
@@ -47,14 +47,14 @@ namespace CymeVel.Views.Elements
         /// <summary>
         /// Pushes Checked to the inner Checkbox so the bound value and the drawn state match.
         /// </summary>
-        protected virtual void OnCheckedChanged(bool oldMaximumValue)
+        protected virtual void OnCheckedChanged(bool oldValue)
         {
             UpdateChecked();
         }
 
-        private static void CheckedChanged(BindableObject bindableObject, object oldMaximumValue, object newMaximumValue)
+        private static void CheckedChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
-            (bindableObject as FilterCheckboxView).OnCheckedChanged((bool)oldMaximumValue);
+            (bindableObject as FilterCheckboxView).OnCheckedChanged((bool)oldValue);
         }
 
         void UpdateChecked()
@@ -71,13 +71,13 @@ namespace CymeVel.Views.Elements
             set => SetValue(AnswerIdProperty, value);
         }
 
-        protected virtual void OnAnswerIdChanged(int oldMaximumValue)
+        protected virtual void OnAnswerIdChanged(int oldValue)
         {
         }
 
-        private static void AnswerIdChanged(BindableObject bindableObject, object oldMaximumValue, object newMaximumValue)
+        private static void AnswerIdChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
-            (bindableObject as FilterCheckboxView).OnAnswerIdChanged((int)oldMaximumValue);
+            (bindableObject as FilterCheckboxView).OnAnswerIdChanged((int)oldValue);
         }
 
 

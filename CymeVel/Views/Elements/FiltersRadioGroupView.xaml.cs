@@ -68,14 +68,14 @@ namespace CymeVel.Views.Elements
             set => SetValue(CheckedIdProperty, value);
         }
 
-        protected virtual void OnCheckedIdChanged(int oldMaximumValue)
+        protected virtual void OnCheckedIdChanged(int oldValue)
         {
             UpdateCheckedId();
         }
 
-        private static void CheckedIdChanged(BindableObject bindableObject, object oldMaximumValue, object newMaximumValue)
+        private static void CheckedIdChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
-            (bindableObject as FiltersRadioGroupView).OnCheckedIdChanged((int)oldMaximumValue);
+            (bindableObject as FiltersRadioGroupView).OnCheckedIdChanged((int)oldValue);
         }
 
         void UpdateCheckedId()

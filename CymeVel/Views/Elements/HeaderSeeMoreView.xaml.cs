@@ -34,9 +34,8 @@ namespace CymeVel.Views.Elements
         private static void SeeAllVisibilityPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var view = (HeaderSeeMoreView)bindable;
-            var neVal = (bool)newValue;
 
-            view.SeeAllGrid.IsVisible = neVal;
+            view.SeeAllGrid.IsVisible = (bool)newValue;
         }
 
         private static void TitleTextPropertyChanged(BindableObject bindable, object oldValue, object newValue)

@@ -21,14 +21,14 @@ namespace CymeVel.Views.Elements
         /// Shows the current Text in HeaderLabel. The label keeps its XAML content until Text first
         /// changes from the empty default.
         /// </summary>
-        protected virtual void OnTextChanged(string oldMaximumValue)
+        protected virtual void OnTextChanged(string oldValue)
         {
             HeaderLabel.Text = Text;
         }
 
-        static void TextChanged(BindableObject bindableObject, object oldMaximumValue, object newMaximumValue)
+        static void TextChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
-            (bindableObject as HeaderWithLineView).OnTextChanged((string)oldMaximumValue);
+            (bindableObject as HeaderWithLineView).OnTextChanged((string)oldValue);
         }
 
         /// <summary>

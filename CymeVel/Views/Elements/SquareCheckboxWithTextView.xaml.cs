@@ -27,14 +27,14 @@ namespace CymeVel.Views.Elements
             get => (string)GetValue(TextProperty);
         }
 
-        protected virtual void OnTextChanged(string oldMaximumValue)
+        protected virtual void OnTextChanged(string oldValue)
         {
             UpdateText();
         }
 
-        static void TextChanged(BindableObject bindableObject, object oldMaximumValue, object newMaximumValue)
+        static void TextChanged(BindableObject bindableObject, object oldValue, object newValue)
         {
-            ((SquareCheckboxWithTextView)bindableObject).OnTextChanged((string)oldMaximumValue);
+            ((SquareCheckboxWithTextView)bindableObject).OnTextChanged((string)oldValue);
         }
 
         void UpdateText()

@@ -12,12 +12,12 @@ namespace CymeVel.Views.Elements
     {
         #region private
 
+        private SystemTimer intervalTimer;
+        private bool isFullscreen;
         /// <summary>
         /// While true, the timer is writing the slider, so TimeSlider_ValueChanged ignores that
         /// change instead of seeking back to the position just read.
         /// </summary>
-        private SystemTimer intervalTimer;
-        private bool isFullscreen;
         private bool isUpdating;
 
         #endregion

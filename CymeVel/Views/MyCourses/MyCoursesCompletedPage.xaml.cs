@@ -20,7 +20,7 @@ namespace CymeVel.Views.MyCourses
 
             // Reloaded here, not in the constructor, so completed courses refresh on every visit.
             ViewModelLocator.MyCoursesCompleted.LoadData();
-            // Zero-based index: 2 selects the third carousel tab.
+            // CurrentPage counts from 1: 2 highlights the second carousel tab, "Completed".
             ViewModelLocator.UpperCarousel.CurrentPage = 2;
             ViewModelLocator.RefreshModules();
         }

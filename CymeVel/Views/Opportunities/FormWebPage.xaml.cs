@@ -25,11 +25,11 @@ namespace CymeVel.Views.Opportunities
             webview.Url = GetScholarshipUrl();
         }
 
-        public FormWebPage(bool fromWebPage)
+        public FormWebPage(bool fromMainPage)
         {
             InitializeComponent();
             webview.Url = GetScholarshipUrl();
-            ViewModelLocator.FormWeb.FromMainPage = fromWebPage;
+            ViewModelLocator.FormWeb.FromMainPage = fromMainPage;
         }
 
         protected override void OnAppearing()

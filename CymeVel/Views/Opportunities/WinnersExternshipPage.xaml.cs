@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using CymeVel.BusinessLogic.Models.API.Opportunities.Output;
@@ -72,7 +71,7 @@ namespace CymeVel.Views.Opportunities
 
                     Device.BeginInvokeOnMainThread(() =>
                     {
-                        SchoolPicker.ItemsSource = (IList)schoolNames;
+                        SchoolPicker.ItemsSource = schoolNames;
                         // Setting the school index triggers SchoolPicker_OnSelectedIndexChanged,
                         // which loads the winners for the new year.
                         SchoolPicker.SelectedIndex = 0;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
@@ -71,7 +70,7 @@ namespace CymeVel.Views.Opportunities
 
                     Device.BeginInvokeOnMainThread(() =>
                     {
-                        SchoolPicker.ItemsSource = (IList)schoolNames;
+                        SchoolPicker.ItemsSource = schoolNames;
                         // Setting the school index triggers the school handler, which loads that
                         // year's winners.
                         SchoolPicker.SelectedIndex = 0;

@@ -82,8 +82,8 @@ namespace CymeVel.Views.Register
                 {
                     GraduationErrorLabel.IsVisible = true;
                     // When the "Graduation" key is missing, the label text is set to null.
-                    GraduationIsValid.Errors.TryGetValue("Graduation", out var getLevelError);
-                    GraduationErrorLabel.Text = getLevelError;
+                    GraduationIsValid.Errors.TryGetValue("Graduation", out var graduationError);
+                    GraduationErrorLabel.Text = graduationError;
 
                     GraduationYearsEntry.SetBorderColor(Color.Red);
                 }
@@ -110,13 +110,13 @@ namespace CymeVel.Views.Register
 
         private async void SetInterests(UmmLogin ummLogin)
         {
-            var getInterests = await ViewModelLocator.CreateProfile.GetInterests();
+            var allInterests = await ViewModelLocator.CreateProfile.GetInterests();
             var interests = new List<string>();
             foreach (var interest in ummLogin.UmmLoginResult.SecondaryInterests.ToList())
             {
                 // Unknown interest ids add a null entry instead of being dropped, so the selected
                 // list keeps one slot per id.
-                interests.Add(getInterests.Collection.FirstOrDefault(x => x.Id == interest)?.Name);
+                interests.Add(allInterests.Collection.FirstOrDefault(x => x.Id == interest)?.Name);
             }
             OtherInterests.SelectedItems = interests;
         }
